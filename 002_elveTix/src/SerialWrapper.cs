@@ -29,9 +29,18 @@ namespace elveTix
             get { return PORT.IsOpen; }
         }
 
+        /// <summary>
+        /// Opens the port; when it cannot be opened it stays closed, which IsOpen tells.
+        /// </summary>
         public void Open()
         {
-            PORT.Open();
+            try
+            {
+                PORT.Open();
+            }
+            catch (Exception ex) when (ex is System.IO.IOException || ex is UnauthorizedAccessException)
+            {
+            }
         }
 
         public void Write(string data)

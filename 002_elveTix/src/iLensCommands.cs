@@ -213,7 +213,7 @@ namespace elveTix
                     StdSerialPort.Handshake = (ESP32) ? Handshake.RequestToSend : Handshake.None;
                     StdSerialPort.DtrEnable = false;
                     StdSerialPort.RtsEnable = false;
-                    StdSerialPort.Open();
+                    try { StdSerialPort.Open(); } catch (IOException) { } // a port that will not open is left closed for the check below
                     mySerialPort = StdSerialPort;
                 }
                 //if it won't open, opens, return -1
@@ -762,6 +762,7 @@ namespace elveTix
             {
                 LowLevelSerialPort = new SerialWrapper("\\\\.\\" + port, BAUD, SerialWrapper.StopBits.One, SerialWrapper.Parity.None);
                 LowLevelSerialPort.Open();
+                mySerialPort = LowLevelSerialPort;
                 if (!PORTOPEN)
                 {
                     if (!_SuppressDialogs) { MessageBox.Show("Cannot connect to port."); }
