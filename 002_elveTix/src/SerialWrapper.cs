@@ -88,7 +88,7 @@ namespace elveTix
         //
         public string ReadString(int maxBytes)
         {
-            return PORT.ReadExisting();
+            return PORT.BytesToRead > 0 ? PORT.ReadExisting() : "";
         }
 
         public void Dispose()

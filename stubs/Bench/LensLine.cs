@@ -19,7 +19,8 @@ namespace Bench
 
         private Lens lens;
         private Pty pty;
-        private bool quiet;
+        // The SDK works only in quiet mode, which the controller keeps
+        private bool quiet = true;
         private bool ownBootloader;
         private string flashFile;
         private StringBuilder line = new StringBuilder();
