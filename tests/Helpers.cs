@@ -44,18 +44,22 @@ namespace Tests
         }
 
         /// <summary>
-        /// Answers the next open form whose type name is formType; the action returns false to wait
-        /// for a later tick.
+        /// Looks at each tick at the open form whose type name is formType, until the check
+        /// returns true. It runs inside the tick, so it must not open dialogs.
         /// </summary>
-        public static void Answer(string formType, Func<Form, bool> action)
+        public static void Answer(string formType, Func<Form, bool> check)
         {
             lock (answers)
-                answers.Add(new KeyValuePair<string, Func<Form, bool>>(formType, action));
+                answers.Add(new KeyValuePair<string, Func<Form, bool>>(formType, check));
         }
 
+        /// <summary>
+        /// Answers the next open form whose type name is formType. The action runs after the tick,
+        /// so message boxes it opens are answered in turn.
+        /// </summary>
         public static void Answer(string formType, Action<Form> action)
         {
-            Answer(formType, f => { action(f); return true; });
+            Answer(formType, f => { f.BeginInvoke(action, f); return true; });
         }
 
         /// <summary>
