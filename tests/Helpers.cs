@@ -63,6 +63,18 @@ namespace Tests
         }
 
         /// <summary>
+        /// Answers the next file dialog (open or save) with the given path.
+        /// </summary>
+        public static void AnswerFile(string path)
+        {
+            Answer("DialogForm", f =>
+            {
+                f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                f.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+            });
+        }
+
+        /// <summary>
         /// Runs the action on a new UI thread. A timer there answers queued dialogs, and closes
         /// any message box with OK (recording its text).
         /// </summary>
