@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using CanonController;
 using CanonController.Properties;
 using elveTix;
+using OxyPlot.WindowsForms;
 using Xunit;
 
 namespace Tests
@@ -433,6 +434,42 @@ namespace Tests
                 Assert.Equal(5, results.Length);
                 Assert.StartsWith("Focus Zero: result 1, read 0 (limit 0) PASSED", results[0]);
                 Assert.Equal("Passed 4 of 4", results[4]);
+            }
+        }
+
+        [Fact]
+        public void FocusTestSweepsPlotsAndSavesPng()
+        {
+            using (var bench = Ui.StartBench())
+            {
+                string png = Path.GetTempFileName() + ".png";
+                string[] peaks = null;
+                string title = null;
+                Ui.Run(() =>
+                {
+                    frmLensControl form = Connect();
+                    Ui.Answer("frmFocusTest", f =>
+                    {
+                        Ui.Click(f, "Connect Camera Serial");
+                        Ui.Get<NumericUpDown>(f, "nudStartStep").Value = 540;
+                        Ui.Get<NumericUpDown>(f, "nudEndStep").Value = 700;
+                        Ui.Get<NumericUpDown>(f, "nudStepSize").Value = 40;
+                        Ui.Get<CheckBox>(f, "cbReverseDir").Checked = true;
+                        Ui.Get<CheckBox>(f, "cbLargeSmallMove").Checked = true;
+                        Ui.Click(f, "Test");
+                        f.Close();
+                    });
+                    Ui.Get<ToolStripMenuItem>(form, "focusTestToolStripMenuItem").PerformClick();
+                    Plot plot = Application.OpenForms.OfType<Plot>().Single();
+                    title = plot.Text;
+                    peaks = Ui.All<PlotView>(plot).Single().Model.Annotations.OfType<TextAnnotationBottomLeft>().Select(a => a.Text).ToArray();
+                    Ui.AnswerFile(png);
+                    Ui.Click(plot, "Save");
+                    form.Close();
+                });
+                Assert.Equal("EF24-70mm f-2.8L_540-700_Step-40.png", title);
+                Assert.Equal(new[] { "Max Forward Focus: 620 steps", "Max Reverse Focus: 620 steps", "Max Lrg/Sml Move Focus: 620 steps" }, peaks);
+                Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(png).Take(4));
             }
         }
     }
