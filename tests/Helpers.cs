@@ -84,6 +84,7 @@ namespace Tests
             Messages.Clear();
             Thread t = new Thread(() =>
             {
+                Application.DoEvents(); // gives the thread its message queue, which the timer needs
                 var timer = new System.Windows.Forms.Timer { Interval = 100 };
                 timer.Tick += (s, e) => Tick();
                 timer.Start();

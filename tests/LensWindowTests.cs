@@ -78,6 +78,7 @@ namespace Tests
                     Ui.Get<CheckBox>(form, "cbCalFocus").Checked = true;
                     Ui.Get<ComboBox>(form, "comboBox1").SelectedItem = Ui.LENS_PORT;
                     Ui.Get<Button>(form, "btnConnect").PerformClick();
+                    Ui.Wait(300);
                     Assert.Equal("Version 3 Rev 12", Ui.Get<Label>(form, "lblCLCversion").Text);
                     Assert.Equal("EF24-70mm f/2.8L", Ui.Get<TextBox>(form, "txtLensName").Text);
                     TrackBar focus = Ui.Get<TrackBar>(form, "trackFocus");
