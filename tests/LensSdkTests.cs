@@ -85,11 +85,13 @@ namespace Tests
         }
 
         [Fact]
-        public void OnlyQuietModeIsAccepted()
+        public void OnlyQuietModeIsAcceptedOnTheLowLevelPort()
         {
             using (var bench = Ui.StartBench())
             {
-                iSDKLC lens = Open();
+                iSDKLC lens = new iSDKLC { SuppressDialogs = true };
+                Assert.Equal(1, lens.PortOpen(Ui.LENS_PORT, false, true));
+                Assert.Equal("Version 3 Rev 12", lens.GetVersion());
                 Assert.Equal("?", lens.PortWrite("qm 0"));
                 Assert.Equal("1\r\n", lens.PortWrite("qm"));
                 lens.PortClose();
