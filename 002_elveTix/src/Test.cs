@@ -31,6 +31,21 @@ namespace elveTix
 
         //
         // SUMMARY
+        //  Opens the port. A port that will not open is left closed, which IsOpen tells.
+        //
+        public new void Open()
+        {
+            try
+            {
+                base.Open();
+            }
+            catch (System.IO.IOException)
+            {
+            }
+        }
+
+        //
+        // SUMMARY
         //  Discards the input and output buffer.
         //
         // RETURNS

@@ -213,7 +213,7 @@ namespace elveTix
                     StdSerialPort.Handshake = (ESP32) ? Handshake.RequestToSend : Handshake.None;
                     StdSerialPort.DtrEnable = false;
                     StdSerialPort.RtsEnable = false;
-                    try { StdSerialPort.Open(); } catch (IOException) { } // a port that will not open is left closed for the check below
+                    StdSerialPort.Open();
                     mySerialPort = StdSerialPort;
                 }
                 //if it won't open, opens, return -1
