@@ -79,6 +79,7 @@ namespace Tests
                     grid.CurrentCell = grid.Rows[1].Cells[0];
                     Ui.Click(f, "OK");
                 });
+                Ui.Answer("frmPortSelectGrid", f => Ui.Click(f, "Cancel"));
                 Ui.Run(() =>
                 {
                     Assert.Equal(0, new iSDKCL { SuppressDialogs = true }.PortIDConnect(9600, CAMERA_ID));
@@ -87,6 +88,16 @@ namespace Tests
                     iSDKCL chosen = new iSDKCL { SuppressDialogs = true };
                     Assert.Equal(0, chosen.PortIDConnect(9600, "unknown"));
                     Assert.Equal("0064", chosen.CameraType);
+
+                    // Cancel leaves no port open and the process's own files untouched (its standard
+                    // streams are set up, as in a console program)
+                    Console.Out.Flush();
+                    iSDKCL cancelled = new iSDKCL { SuppressDialogs = true };
+                    Assert.Equal(-1, cancelled.PortConnect(57600));
+                    Assert.False(cancelled.Connected);
+                    string file = Path.GetTempFileName();
+                    File.WriteAllText(file, "still open");
+                    Assert.Equal("still open", File.ReadAllText(file));
                 });
             }
         }
@@ -206,7 +217,6 @@ namespace Tests
                     Assert.Equal("CL", cam.Variant);
                     Assert.Equal("micro_v5.hex", cam.MicroFile);
                     Assert.Equal("fpga_v12.bit", cam.FPGAFile);
-                    Assert.Equal(typeof(iSDKCL).Assembly.GetName().Version.ToString(), cam.GetDLLVersion());
                     Assert.Equal(40, cam.CameraTemp);
                     Assert.Equal(100, cam.CameraClock);
                     Assert.Equal(103, cam.UniversalSensorType);

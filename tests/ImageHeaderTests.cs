@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using elveTix;
@@ -62,6 +63,18 @@ namespace Tests
         }
 
         [Fact]
+        public void OneRowStripHeaderKeepsItsStripInline()
+        {
+            ImageHeader header = new ImageHeader(640, 1, 8);
+            header.CreateHeader();
+            byte[] h = header.SetDateTime("2024-05-06 07:08:09");
+            var ifd = Ifd(h);
+            Assert.Equal(new uint[] { 1, (uint)h.Length }, new[] { ifd[0x111][1], ifd[0x111][2] });
+            Assert.Equal(new uint[] { 1, 640 }, new[] { ifd[0x117][1], ifd[0x117][2] });
+            Assert.Equal("2024:05:06 07:08:09\0", Ascii(h, ifd[0x132]));
+        }
+
+        [Fact]
         public void BayerPatternAndColourGains()
         {
             byte[] h = new ImageHeader(100, 2, 16).CreateHeader();
@@ -87,9 +100,10 @@ namespace Tests
                 Assert.Null(header.UpdateDateTime());
                 header.CreateHeader();
                 Assert.Null(header.SetDateTime("not a date"));
+                DateTime before = DateTime.Now.AddSeconds(-1);
                 byte[] h = header.UpdateDateTime();
-                string stamp = Ascii(h, Ifd(h)[0x132]);
-                Assert.Equal(DateTime.Now.ToString("yyyy:MM:dd HH:mm"), stamp.Substring(0, 16));
+                DateTime stamp = DateTime.ParseExact(Ascii(h, Ifd(h)[0x132]), "yyyy:MM:dd HH:mm:ss\0", CultureInfo.InvariantCulture);
+                Assert.InRange(stamp, before, DateTime.Now);
             });
             Assert.Equal(new[] { "CreateHeader() must be called before this function.", "Unable to parse date/time string.\n Check format." }, Ui.Messages);
         }

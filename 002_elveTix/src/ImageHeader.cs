@@ -308,7 +308,7 @@ namespace elveTix
             // We now need to write the out of data set information (e.g.>4 bytes)
             foreach (TagEntry t in CurrentTags)
             {
-                if (t.NeedsOffset)
+                if (t.NeedsOffset && !(t.FieldType == (ushort)FieldType.LONG && t.ValCount == 1))
                 {
 
                     if (t.FieldType == (ushort)FieldType.ASCII)

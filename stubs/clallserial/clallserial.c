@@ -50,9 +50,13 @@ static int port_paths(char paths[MAX_PORTS][256])
     return count;
 }
 
+/* The references clSerialInit handed out that are still open, by file descriptor */
+#define MAX_FDS 1024
+static char handed_out[MAX_FDS];
+
 static int valid_ref(int64_t ref)
 {
-    return ref >= 0 && ref <= INT32_MAX && fcntl((int)ref, F_GETFD) != -1;
+    return ref >= 0 && ref < MAX_FDS && handed_out[ref];
 }
 
 static int64_t now_ms(void)
@@ -77,7 +81,7 @@ int32_t clGetPortInfo(uint32_t serialIndex, char *manufacturerName, uint32_t *na
     const char *id;
     uint32_t nameNeeded, idNeeded;
 
-    if ((int)serialIndex >= count)
+    if (serialIndex >= (uint32_t)count)
         return CL_ERR_INVALID_INDEX;
     id = strrchr(paths[serialIndex], '/');
     id = id ? id + 1 : paths[serialIndex];
@@ -105,16 +109,22 @@ int32_t clSerialInit(uint32_t serialIndex, int64_t *serialRefPtr)
     struct termios tio;
     int fd;
 
-    if ((int)serialIndex >= count)
+    if (serialIndex >= (uint32_t)count)
         return CL_ERR_INVALID_INDEX;
     fd = open(paths[serialIndex], O_RDWR | O_NOCTTY);
     if (fd == -1)
         return CL_ERR_PORT_IN_USE;
+    if (fd >= MAX_FDS)
+    {
+        close(fd);
+        return CL_ERR_PORT_IN_USE;
+    }
     tcgetattr(fd, &tio);
     cfmakeraw(&tio);
     cfsetispeed(&tio, B9600);
     cfsetospeed(&tio, B9600);
     tcsetattr(fd, TCSANOW, &tio);
+    handed_out[fd] = 1;
     *serialRefPtr = fd;
     return CL_ERR_NO_ERR;
 }
@@ -123,6 +133,7 @@ int32_t clSerialClose(int64_t serialRef)
 {
     if (!valid_ref(serialRef))
         return CL_ERR_INVALID_REFERENCE;
+    handed_out[serialRef] = 0;
     close((int)serialRef);
     return CL_ERR_NO_ERR;
 }
