@@ -11,20 +11,11 @@ namespace CanonController
     public class frmControllerTest : Form
     {
         private iSDKLC myLens;
-        private ListBox lbResults;
-        private Button btnStart;
 
         public frmControllerTest(iSDKLC lens)
         {
+            InitializeComponent();
             myLens = lens;
-            btnStart = new Button { Text = "Start", Location = new System.Drawing.Point(12, 12), Size = new System.Drawing.Size(80, 25) };
-            btnStart.Click += btnStart_Click;
-            lbResults = new ListBox { Location = new System.Drawing.Point(12, 45), Size = new System.Drawing.Size(460, 160), HorizontalScrollbar = true };
-            Controls.Add(btnStart);
-            Controls.Add(lbResults);
-            StartPosition = FormStartPosition.Manual;
-            Text = "Controller Test";
-            ClientSize = new System.Drawing.Size(484, 215);
         }
 
         private void btnStart_Click(object sender, EventArgs e)
@@ -48,5 +39,46 @@ namespace CanonController
             lbResults.Refresh();
             return pass;
         }
+
+        #region Windows Form Designer generated code
+
+        private System.Windows.Forms.Button btnStart;
+        private System.Windows.Forms.ListBox lbResults;
+
+        private void InitializeComponent()
+        {
+            this.btnStart = new System.Windows.Forms.Button();
+            this.lbResults = new System.Windows.Forms.ListBox();
+            this.SuspendLayout();
+            // 
+            // btnStart
+            // 
+            this.btnStart.Location = new System.Drawing.Point(12, 12);
+            this.btnStart.Name = "btnStart";
+            this.btnStart.Size = new System.Drawing.Size(80, 25);
+            this.btnStart.TabIndex = 0;
+            this.btnStart.Text = "Start";
+            this.btnStart.Click += new System.EventHandler(this.btnStart_Click);
+            // 
+            // lbResults
+            // 
+            this.lbResults.HorizontalScrollbar = true;
+            this.lbResults.Location = new System.Drawing.Point(12, 45);
+            this.lbResults.Name = "lbResults";
+            this.lbResults.Size = new System.Drawing.Size(460, 160);
+            this.lbResults.TabIndex = 1;
+            // 
+            // frmControllerTest
+            // 
+            this.ClientSize = new System.Drawing.Size(484, 215);
+            this.Controls.Add(this.btnStart);
+            this.Controls.Add(this.lbResults);
+            this.Name = "frmControllerTest";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
+            this.Text = "Controller Test";
+            this.ResumeLayout(false);
+
+        }
+        #endregion
     }
 }

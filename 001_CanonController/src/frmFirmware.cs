@@ -12,29 +12,13 @@ namespace CanonController
     public class frmFirmware : Form
     {
         private iSDKLC myLens = new iSDKLC();
-        private TextBox txtFile;
-        private ComboBox cbPort;
-        private CheckBox cbVirtualPort;
-        private Button btnLoad;
 
         public frmFirmware()
         {
-            Label lblFile = new Label { Text = "Firmware:", Location = new System.Drawing.Point(12, 15), Size = new System.Drawing.Size(60, 20) };
-            txtFile = new TextBox { Location = new System.Drawing.Point(75, 12), Size = new System.Drawing.Size(300, 20) };
-            Button btnBrowse = new Button { Text = "...", Location = new System.Drawing.Point(380, 10), Size = new System.Drawing.Size(30, 23) };
-            btnBrowse.Click += btnBrowse_Click;
-            Label lblPort = new Label { Text = "Port:", Location = new System.Drawing.Point(12, 45), Size = new System.Drawing.Size(60, 20) };
-            cbPort = new ComboBox { Location = new System.Drawing.Point(75, 42), Size = new System.Drawing.Size(150, 21), DropDownStyle = ComboBoxStyle.DropDownList };
+            InitializeComponent();
             cbPort.Items.AddRange(SerialPort.GetPortNames());
             if (cbPort.Items.Count > 0)
                 cbPort.SelectedIndex = 0;
-            cbVirtualPort = new CheckBox { Text = "Virtual Port", Location = new System.Drawing.Point(235, 43), Size = new System.Drawing.Size(100, 20) };
-            btnLoad = new Button { Text = "Load", Location = new System.Drawing.Point(330, 75), Size = new System.Drawing.Size(80, 25) };
-            btnLoad.Click += btnLoad_Click;
-            Controls.AddRange(new Control[] { lblFile, txtFile, btnBrowse, lblPort, cbPort, cbVirtualPort, btnLoad });
-            StartPosition = FormStartPosition.Manual;
-            Text = "Firmware Loader";
-            ClientSize = new System.Drawing.Size(422, 112);
         }
 
         private void btnBrowse_Click(object sender, EventArgs e)
@@ -62,5 +46,102 @@ namespace CanonController
             else
                 MessageBox.Show("Firmware load failed.", "Firmware Loader", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }
+
+        #region Windows Form Designer generated code
+
+        private System.Windows.Forms.Label lblFile;
+        private System.Windows.Forms.TextBox txtFile;
+        private System.Windows.Forms.Button btnBrowse;
+        private System.Windows.Forms.Label lblPort;
+        private System.Windows.Forms.ComboBox cbPort;
+        private System.Windows.Forms.CheckBox cbVirtualPort;
+        private System.Windows.Forms.Button btnLoad;
+
+        private void InitializeComponent()
+        {
+            this.lblFile = new System.Windows.Forms.Label();
+            this.txtFile = new System.Windows.Forms.TextBox();
+            this.btnBrowse = new System.Windows.Forms.Button();
+            this.lblPort = new System.Windows.Forms.Label();
+            this.cbPort = new System.Windows.Forms.ComboBox();
+            this.cbVirtualPort = new System.Windows.Forms.CheckBox();
+            this.btnLoad = new System.Windows.Forms.Button();
+            this.SuspendLayout();
+            // 
+            // lblFile
+            // 
+            this.lblFile.Location = new System.Drawing.Point(12, 15);
+            this.lblFile.Name = "lblFile";
+            this.lblFile.Size = new System.Drawing.Size(60, 20);
+            this.lblFile.TabIndex = 0;
+            this.lblFile.Text = "Firmware:";
+            // 
+            // txtFile
+            // 
+            this.txtFile.Location = new System.Drawing.Point(75, 12);
+            this.txtFile.Name = "txtFile";
+            this.txtFile.Size = new System.Drawing.Size(300, 20);
+            this.txtFile.TabIndex = 1;
+            // 
+            // btnBrowse
+            // 
+            this.btnBrowse.Location = new System.Drawing.Point(380, 10);
+            this.btnBrowse.Name = "btnBrowse";
+            this.btnBrowse.Size = new System.Drawing.Size(30, 23);
+            this.btnBrowse.TabIndex = 2;
+            this.btnBrowse.Text = "...";
+            this.btnBrowse.Click += new System.EventHandler(this.btnBrowse_Click);
+            // 
+            // lblPort
+            // 
+            this.lblPort.Location = new System.Drawing.Point(12, 45);
+            this.lblPort.Name = "lblPort";
+            this.lblPort.Size = new System.Drawing.Size(60, 20);
+            this.lblPort.TabIndex = 3;
+            this.lblPort.Text = "Port:";
+            // 
+            // cbPort
+            // 
+            this.cbPort.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbPort.Location = new System.Drawing.Point(75, 42);
+            this.cbPort.Name = "cbPort";
+            this.cbPort.Size = new System.Drawing.Size(150, 21);
+            this.cbPort.TabIndex = 4;
+            // 
+            // cbVirtualPort
+            // 
+            this.cbVirtualPort.Location = new System.Drawing.Point(235, 43);
+            this.cbVirtualPort.Name = "cbVirtualPort";
+            this.cbVirtualPort.Size = new System.Drawing.Size(100, 20);
+            this.cbVirtualPort.TabIndex = 5;
+            this.cbVirtualPort.Text = "Virtual Port";
+            // 
+            // btnLoad
+            // 
+            this.btnLoad.Location = new System.Drawing.Point(330, 75);
+            this.btnLoad.Name = "btnLoad";
+            this.btnLoad.Size = new System.Drawing.Size(80, 25);
+            this.btnLoad.TabIndex = 6;
+            this.btnLoad.Text = "Load";
+            this.btnLoad.Click += new System.EventHandler(this.btnLoad_Click);
+            // 
+            // frmFirmware
+            // 
+            this.ClientSize = new System.Drawing.Size(422, 112);
+            this.Controls.Add(this.lblFile);
+            this.Controls.Add(this.txtFile);
+            this.Controls.Add(this.btnBrowse);
+            this.Controls.Add(this.lblPort);
+            this.Controls.Add(this.cbPort);
+            this.Controls.Add(this.cbVirtualPort);
+            this.Controls.Add(this.btnLoad);
+            this.Name = "frmFirmware";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
+            this.Text = "Firmware Loader";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+        #endregion
     }
 }

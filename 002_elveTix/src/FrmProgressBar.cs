@@ -7,16 +7,11 @@ namespace elveTix
     /// </summary>
     class FrmProgressBar : Form
     {
-        private ProgressBar progressBar;
-
         internal FrmProgressBar(string title, int maximum)
         {
-            progressBar = new ProgressBar { Minimum = 0, Maximum = maximum, Step = 1, Dock = DockStyle.Fill };
-            Controls.Add(progressBar);
+            InitializeComponent();
+            progressBar.Maximum = maximum;
             Text = title;
-            ClientSize = new System.Drawing.Size(300, 30);
-            FormBorderStyle = FormBorderStyle.FixedToolWindow;
-            StartPosition = FormStartPosition.CenterScreen;
         }
 
         /// <summary>
@@ -27,5 +22,33 @@ namespace elveTix
             progressBar.PerformStep();
             Refresh();
         }
+
+        #region Windows Form Designer generated code
+
+        private System.Windows.Forms.ProgressBar progressBar;
+
+        private void InitializeComponent()
+        {
+            this.progressBar = new System.Windows.Forms.ProgressBar();
+            this.SuspendLayout();
+            // 
+            // progressBar
+            // 
+            this.progressBar.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.progressBar.Name = "progressBar";
+            this.progressBar.Step = 1;
+            this.progressBar.TabIndex = 0;
+            // 
+            // FrmProgressBar
+            // 
+            this.ClientSize = new System.Drawing.Size(300, 30);
+            this.Controls.Add(this.progressBar);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
+            this.Name = "FrmProgressBar";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.ResumeLayout(false);
+
+        }
+        #endregion
     }
 }

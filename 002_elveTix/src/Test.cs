@@ -77,7 +77,8 @@ namespace elveTix
         {
             // Returns whatever text is already in the receive buffer without waiting for more, so
             // it can return an empty string.
-            return (BytesToRead > 0 ? ReadExisting() : ""); // Mono's ReadExisting waits for data when none is buffered
+            // Mono's ReadExisting waits for data when none is buffered.
+            return (BytesToRead > 0 ? ReadExisting() : "");
         }
     }
 

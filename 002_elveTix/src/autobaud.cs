@@ -9,21 +9,11 @@ namespace elveTix
     class autobaud : Form
     {
         private iSDKCL CAMERA;
-        private Label lblBaud;
-        private Button btnCancel;
 
         internal autobaud(iSDKCL camera)
         {
+            InitializeComponent();
             CAMERA = camera;
-            lblBaud = new Label { Location = new System.Drawing.Point(12, 15), Size = new System.Drawing.Size(200, 20) };
-            btnCancel = new Button { Text = "Cancel", Location = new System.Drawing.Point(70, 45), Size = new System.Drawing.Size(80, 25) };
-            btnCancel.Click += btnCancel_Click;
-            Controls.Add(lblBaud);
-            Controls.Add(btnCancel);
-            Text = "Auto Baud";
-            ClientSize = new System.Drawing.Size(224, 82);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterScreen;
         }
 
         /// <summary>
@@ -39,5 +29,46 @@ namespace elveTix
         {
             DialogResult = DialogResult.Cancel;
         }
+
+        #region Windows Form Designer generated code
+
+        private System.Windows.Forms.Label lblBaud;
+        private System.Windows.Forms.Button btnCancel;
+
+        private void InitializeComponent()
+        {
+            this.lblBaud = new System.Windows.Forms.Label();
+            this.btnCancel = new System.Windows.Forms.Button();
+            this.SuspendLayout();
+            // 
+            // lblBaud
+            // 
+            this.lblBaud.Location = new System.Drawing.Point(12, 15);
+            this.lblBaud.Name = "lblBaud";
+            this.lblBaud.Size = new System.Drawing.Size(200, 20);
+            this.lblBaud.TabIndex = 0;
+            // 
+            // btnCancel
+            // 
+            this.btnCancel.Location = new System.Drawing.Point(70, 45);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(80, 25);
+            this.btnCancel.TabIndex = 1;
+            this.btnCancel.Text = "Cancel";
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+            // 
+            // autobaud
+            // 
+            this.ClientSize = new System.Drawing.Size(224, 82);
+            this.Controls.Add(this.lblBaud);
+            this.Controls.Add(this.btnCancel);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.Name = "autobaud";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = "Auto Baud";
+            this.ResumeLayout(false);
+
+        }
+        #endregion
     }
 }
