@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using elveTix;
 using Xunit;
@@ -64,6 +65,16 @@ namespace Tests
                     Assert.False(cam.Connected);
                 });
             }
+            using (var bench = Ui.StartBench(Ui.Profile("camera baud = 4800")))
+            {
+                Ui.Run(() =>
+                {
+                    iSDKCL cam = new iSDKCL { SuppressDialogs = true };
+                    Assert.Equal(-1, cam.AutoBaudConnect());
+                    Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is autobaud);
+                    Assert.Equal(-1, cam.PortConnect(9600));
+                });
+            }
         }
 
         [Fact]
@@ -71,20 +82,23 @@ namespace Tests
         {
             using (var bench = Ui.StartBench())
             {
-                Environment.SetEnvironmentVariable("CLALLSERIAL_PORTS", "/dev/ttyCL-absent:" + Ui.CAMERA_PORT);
+                // An absent port whose name is longer than the SDK's first guess at its size
+                Environment.SetEnvironmentVariable("CLALLSERIAL_PORTS", "/dev/ttyCL-absent-second-camera:" + Ui.CAMERA_PORT);
                 Ui.Answer("frmPortSelectGrid", f =>
                 {
                     DataGridView grid = Ui.All<DataGridView>(f).First();
-                    Assert.Equal(new[] { "ttyCL-absent", CAMERA_ID }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[2].Value));
+                    Assert.Equal(new[] { "ttyCL-absent-second-camera", CAMERA_ID }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[2].Value));
                     grid.CurrentCell = grid.Rows[1].Cells[0];
                     Ui.Click(f, "OK");
                 });
                 Ui.Answer("frmPortSelectGrid", f => Ui.Click(f, "Cancel"));
                 Ui.Run(() =>
                 {
-                    Assert.Equal(0, new iSDKCL { SuppressDialogs = true }.PortIDConnect(9600, CAMERA_ID));
+                    iSDKCL byId = new iSDKCL { SuppressDialogs = true };
+                    Assert.Equal(0, byId.PortIDConnect(9600, CAMERA_ID));
                     Assert.Equal(0, new iSDKCL { SuppressDialogs = true }.PortNumberConnect(9600, 1));
                     Assert.Equal(-1, new iSDKCL { SuppressDialogs = true }.PortIDConnect(9600, "unknown", true));
+                    Assert.Equal(-1, byId.PortIDConnect(9600, "unknown", true));
                     iSDKCL chosen = new iSDKCL { SuppressDialogs = true };
                     Assert.Equal(0, chosen.PortIDConnect(9600, "unknown"));
                     Assert.Equal("0064", chosen.CameraType);
@@ -155,6 +169,20 @@ namespace Tests
                     Assert.Contains("{w04101234ba}!", cam.LogTextbox.Text);
                     Assert.Contains("{r0410000000}1234", cam.LogTextbox.Text);
                     Assert.Equal(new[] { "{w04101234ba}     !   ", "{r0410000000}     1234" }, File.ReadAllLines(log));
+
+                    // A log file that cannot be written does not keep the camera from other threads
+                    cam.CmdLogFilePath = "/proc/sys/kernel/ostype";
+                    try
+                    {
+                        cam.UniversalSend("r", "04", "10", "0", 2000);
+                    }
+                    catch (UnauthorizedAccessException)
+                    {
+                    }
+                    cam.CmdLogFilePath = "";
+                    Task<string> other = Task.Run(() => cam.UniversalSend("r", "04", "10", "0", 2000));
+                    Assert.True(other.Wait(5000), "the camera is still held");
+                    Assert.Equal("1234", other.Result);
                 });
             }
         }
@@ -187,6 +215,12 @@ namespace Tests
 
                     Assert.Equal(new[] { "", "CMD", "CAM", "COM" }, errors.Select(e => e.ErrorCause));
                     Assert.Equal("{r0410000000}", errors[2].Command);
+
+                    // A reply longer than a register's is kept whole
+                    Assert.Equal(0, cam.PortConnect(19200));
+                    Assert.Equal("?", cam.UniversalSend("r", "C0", "06", "0000", 500));
+                    Assert.Equal("!{rC00612" + string.Concat("CMV-Bench".Select(c => ((int)c).ToString("X2"))), cam.LastCameraResponse.Substring(0, 27));
+                    Assert.Equal(30, cam.LastCameraResponse.Length);
                 });
             }
         }
@@ -220,6 +254,25 @@ namespace Tests
                     Assert.Equal(40, cam.CameraTemp);
                     Assert.Equal(100, cam.CameraClock);
                     Assert.Equal(103, cam.UniversalSensorType);
+                    // A camera that stops answering gives no serial number
+                    bench.CameraLine.Baud = 19200;
+                    Assert.Equal("?", cam.CameraSN);
+                });
+            }
+            using (var bench = Ui.StartBench(Ui.Profile("reg 07 00 0008 = 0100", "reg 07 00 0004 = 00EF", "reg 07 00 0007 = 00A0", "reg FB 02 = 0020", "reg 04 1B 000C = 0067")))
+            {
+                Ui.Run(() => Assert.Equal("RMV2-16070 USB3", Connect().CameraName));
+            }
+            using (var bench = Ui.StartBench(Ui.Profile("reg 07 00 0003 = 00FA", "eeprom 5080 5082 = Bench 00FA")))
+            {
+                Ui.Run(() =>
+                {
+                    iSDKCL cam = Connect();
+                    Assert.Equal("Bench 00FA", cam.CameraName);
+                    // The camera stops answering after the name's length is read
+                    cam.LogTextbox = new TextBox { Multiline = true };
+                    cam.LogTextbox.TextChanged += (s, e) => bench.CameraLine.Baud = 19200;
+                    Assert.Equal("?", cam.CameraName);
                 });
             }
         }
@@ -254,6 +307,15 @@ namespace Tests
                     Assert.Equal("0064", cam.GetCameraType());
                 });
             }
+            using (var bench = Ui.StartBench(Ui.Profile("reg 07 00 0003 = 00E9")))
+            {
+                Ui.Run(() =>
+                {
+                    iSDKCL cam = Connect();
+                    cam.ExposureMS = 25;
+                    Assert.Equal(25, cam.ExposureMS);
+                });
+            }
         }
 
         [Fact]
@@ -273,6 +335,15 @@ namespace Tests
                     Assert.Equal("?", cam.SetTECTargetTemp(20));
                     Assert.Equal("?", cam.SetOSD("sparkle"));
                     Assert.Equal(6, causes.Count(c => c == "CMD"));
+                });
+            }
+            using (var bench = Ui.StartBench(Ui.Profile("reg 07 00 0003 = 00E9")))
+            {
+                Ui.Run(() =>
+                {
+                    iSDKCL cam = Connect();
+                    Assert.Equal(-100, cam.CameraTemp);
+                    Assert.Equal("CMD", cam.LastErrorCause);
                 });
             }
         }
@@ -358,6 +429,16 @@ namespace Tests
                     Assert.Equal("{wFC2F0010" + cam.Checksum("0010") + "}", cam.LastCommand);
                 });
             }
+            using (var bench = Ui.StartBench(Ui.Profile("reg 07 00 0003 = 00FA")))
+            {
+                Ui.Run(() =>
+                {
+                    iSDKCL cam = Connect();
+                    cam.HotPixelCorrectorEnabled = true;
+                    cam.HotPixelTypeMono = true;
+                    Assert.True(cam.HotPixelCorrectorEnabled && cam.HotPixelTypeMono);
+                });
+            }
         }
 
         [Fact]
@@ -374,6 +455,18 @@ namespace Tests
                     Assert.Equal("?", cam.SetTECTargetTemp(40));
                     Assert.Equal(20, cam.TECTargetTemp);
                     Assert.Equal(new[] { 35, 21 }, new[] { cam.TECPCBTemp, cam.TECSensorTemp });
+                    cam.TECEnabled = true;
+                    Assert.True(cam.TECEnabled);
+                });
+            }
+            using (var bench = Ui.StartBench(Ui.Profile("reg 04 39 = 0202")))
+            {
+                Ui.Run(() =>
+                {
+                    iSDKCL cam = Connect();
+                    Assert.True(cam.IsTEC);
+                    cam.TECTargetTemp = 20;
+                    Assert.Equal(20, cam.TECTargetTemp);
                     cam.TECEnabled = true;
                     Assert.True(cam.TECEnabled);
                 });

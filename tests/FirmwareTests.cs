@@ -104,6 +104,17 @@ namespace Tests
                 Assert.Contains("Firmware file type is not correct.\n*.ill or *.hex expected.", Ui.Messages);
                 Assert.Contains("Firmware file does not exist", Ui.Messages);
                 Assert.Empty(bench.LensLine.Flashed);
+
+                // A port where no bootloader answers
+                bool silent = true;
+                Ui.Run(() =>
+                {
+                    iSDKLC lens = new iSDKLC();
+                    silent = lens.Bootload(HexFile(), Ui.CAMERA_PORT);
+                    lens.PortClose();
+                }, 30);
+                Assert.False(silent);
+                Assert.Contains("No bootloader response in Test Sync.", Ui.Messages);
             }
         }
     }

@@ -49,6 +49,8 @@ namespace Tests
             Assert.Equal(new uint[] { (uint)h.Length, (uint)h.Length + 18688 }, Longs(h, ifd[0x111]));
             Assert.Equal(new uint[] { 18688, 18688 }, Longs(h, ifd[0x117]));
             Assert.Equal(0, h.Length % 2);
+            header.CreateHeader();
+            Assert.Equal(h, header.SetDateTime("2024-05-06 07:08:09"));
         }
 
         [Fact]

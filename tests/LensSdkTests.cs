@@ -1,4 +1,5 @@
 using System.Threading;
+using System.Threading.Tasks;
 using elveTix;
 using Xunit;
 
@@ -47,6 +48,21 @@ namespace Tests
             Assert.Equal(-1, lens.GetFocusNear());
             Assert.Equal(-1, lens.GetIrisMin());
             Assert.Equal(-1, lens.SetIrisOpen());
+        }
+
+        [Fact]
+        public void SilentControllerDoesNotHoldUpTheOpen()
+        {
+            using (var bench = Ui.StartBench())
+            {
+                // The camera's line answers nothing at the controller's baud rate
+                iSDKLC lens = new iSDKLC { SuppressDialogs = true };
+                Task<int> open = Task.Run(() => lens.PortOpen(Ui.CAMERA_PORT));
+                Assert.True(open.Wait(10000), "PortOpen did not return");
+                Assert.Equal(1, open.Result);
+                Assert.Equal(0m, lens.FirmwareVersion);
+                lens.PortClose();
+            }
         }
 
         [Fact]

@@ -178,6 +178,7 @@ namespace elveTix
 
             List<byte> Result = _BaseHeader.ToList<byte>();
             int p = 0;
+            _OffsetBytesUsed = 0;
 
 
             // Setup the Strings
@@ -326,7 +327,7 @@ namespace elveTix
                             UInt32 Offset = _BaseOffset + _OffsetBytesUsed + OffsetTag;
                             for (int i = 0; i < t.LongArrayValue.Length; i++)
                             {
-                                t.LongArrayValue[i] = Convert.ToUInt32(Offset + ((t.LongArrayValue[i]) * i));
+                                t.LongArrayValue[i] = Convert.ToUInt32(Offset + (CurrentTags.Single(x => x.Tag == 0x117).LongArrayValue[i] * i));
                             }
 
                         }

@@ -113,7 +113,7 @@ namespace elveTix
         bool Connected { get; }
         string Variant { get; set; }
         int UniversalSensorType { get; }
-        void ConnectByRef(int localSerialRefPtr);
+        void ConnectByRef(long localSerialRefPtr);
         bool StrobePolarityHigh { get; set; }
         string CameraType { get; }
         string CameraName { get; }

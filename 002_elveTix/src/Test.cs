@@ -25,7 +25,7 @@ namespace elveTix
                             , Parity parity
                             , Int32 dataBits
                             , StopBits stopBits)
-            : base(portName, baudRate, parity, dataBits)
+            : base(portName, baudRate, parity, dataBits, stopBits)
         {
         }
 

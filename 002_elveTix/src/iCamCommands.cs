@@ -124,36 +124,41 @@ namespace elveTix
         internal string CCStringRead(int index)
         {
             elveTix.CAMERAMUTEX.WaitOne();
-
-            string str = "";
-            //SendringRead command
-            elveTix.ClSerialWrite("{rC00" + index.ToString() + "000000}", 13, elveTix.timeoutDefault, false);
-            Thread.Sleep(400);
-            //wait until the data is available
-            int NumBytesAvail = elveTix.GetNumBytesAvail();
-
-            //read back the response bytes
-            var respStr = new StringBuilder(NumBytesAvail);
-            elveTix.ClSerialRead(respStr, NumBytesAvail, elveTix.timeoutDefault, false);
-
-            string response = respStr.ToString();
-
-            int len = int.Parse(response.Substring(7, 2), System.Globalization.NumberStyles.HexNumber);
-            if (response.Length >= (len + 12))
+            try
             {
-                for (int i = 9; i < (9 + len); i += 2)
+                string str = "";
+                //SendringRead command
+                elveTix.ClSerialWrite("{rC00" + index.ToString() + "000000}", 13, elveTix.timeoutDefault, false);
+                Thread.Sleep(400);
+                //wait until the data is available
+                int NumBytesAvail = elveTix.GetNumBytesAvail();
+
+                //read back the response bytes
+                var respStr = new StringBuilder(NumBytesAvail);
+                elveTix.ClSerialRead(respStr, NumBytesAvail, elveTix.timeoutDefault, false);
+
+                string response = respStr.ToString();
+
+                int len = response.Length >= 9 ? int.Parse(response.Substring(7, 2), System.Globalization.NumberStyles.HexNumber) : 0;
+                if (response.Length >= (len + 12))
                 {
-                    str += Convert.ToChar(Convert.ToUInt16(response.Substring(i, 2), 16)).ToString();
+                    for (int i = 9; i < (9 + len); i += 2)
+                    {
+                        str += Convert.ToChar(Convert.ToUInt16(response.Substring(i, 2), 16)).ToString();
+                    }
                 }
+
+                _LastCommandSuccess = true;
+                _LastCommand = "{rC00" + index.ToString() + "000000}";
+                _LastErrorCause = "";
+                _LastCameraResp = response;
+
+                return str;
             }
-
-            _LastCommandSuccess = true;
-            _LastCommand = "{rC00" + index.ToString() + "000000}";
-            _LastErrorCause = "";
-            _LastCameraResp = response;
-
-            elveTix.CAMERAMUTEX.ReleaseMutex();
-            return str;
+            finally
+            {
+                elveTix.CAMERAMUTEX.ReleaseMutex();
+            }
         }
 
         internal void CCSetCameraSN(string serialNumber, string camType)
@@ -1528,7 +1533,7 @@ namespace elveTix
             else if (resp != "")
                 exposure = (ushort)(Convert.ToUInt16(resp, 16));
 
-            if (camType == "00EF" || camType == "00E8" || camType == "00EA")
+            if (camType == "00EF" || camType == "00E8" || camType == "00E9" || camType == "00EA")
                 exposure = (ushort)(exposure / 100);
             return exposure;
         }
@@ -1760,6 +1765,9 @@ namespace elveTix
                 case "0065":
                     val = elveTix.UniversalSend("r", "00", "7b", "0000", elveTix.timeoutDefault);
                     break;
+                default:
+                    ErrorMsg(0);
+                    return -100;
             }
             if (val == "?")
             {
@@ -1976,11 +1984,11 @@ namespace elveTix
 
             switch (camType)
             {
+                case "00FA":
                 case "00F0":
                 case "00C0":
                     resp = elveTix.UniversalSend("w", "04", "A0", val, elveTix.timeoutDefault);
                     break;
-                case "00FA":
                 case "0052":
                 case "0064":
                 case "0065":
@@ -2057,7 +2065,7 @@ namespace elveTix
                 case "00FA":
                 case "00F0":
                 case "00C0":
-                    color = elveTix.UniversalSend("r", "04", "A1", "0000", elveTix.timeoutDefault) == "0001";
+                    color = elveTix.UniversalSend("r", "04", "A1", "0000", elveTix.timeoutDefault) == (camType == "00F0" ? "0001" : "0000");
                     break;
                 case "0052":
                 case "0064":
@@ -2435,6 +2443,7 @@ namespace elveTix
                 case "00C0":
                     frmGenerateShading frmGenShading = new frmGenerateShading(elveTix);
                     frmGenShading.ShowDialog();
+                    frmGenShading.Dispose();
                     resp = "!";
                     break;
                 default:
@@ -2957,7 +2966,7 @@ namespace elveTix
 
         internal bool CCIsTEC(string camType)
         {
-            if (camType == "00F0")
+            if (camType == "00F0" || camType == "0052" || camType == "0064" || camType == "0024" || camType == "0065")
             {
                 string val = elveTix.UniversalSend("r", "04", "39", "0000", elveTix.timeoutDefault);
                 if (val == "?")

@@ -192,6 +192,7 @@ namespace elveTix
         {
             //Periodic lens query setup
             QUERY_LENS_STATE_TIMER.Interval = 1000; //1 heartbeat/second
+            QUERY_LENS_STATE_TIMER.Elapsed -= QueryLensState;
             QUERY_LENS_STATE_TIMER.Elapsed += new ElapsedEventHandler(QueryLensState);
 
             //Specify the port to be used and attempt to open port
@@ -233,7 +234,7 @@ namespace elveTix
                 LCPortWrite("qm 1" + newline, false);
                 QUITEMODE = true;
                 LCClearBuffer();
-                LCPortWrite("ge 2" + newline, false);
+                if (LCPortWrite("ge 2" + newline, false) == "?") { GE_RETURN = "0"; } // no reply: neither RF nor new EF
                 while (GE_RETURN == "WAIT") //Prevents return before "ge 2" call completes
                 {
                     Thread.Sleep(10);
@@ -447,7 +448,7 @@ namespace elveTix
                     using (FileStream stream = File.Open(filename, FileMode.Open, FileAccess.ReadWrite)) {
                         stream.Close();
                     }
-                } catch(IOException) {
+                } catch(Exception ex) when (ex is IOException || ex is UnauthorizedAccessException) {
                     if (!_SuppressDialogs) {
                         MessageBox.Show("Can not open the log file for writing.\nFile may be open or we do not have write permissions\nLogging Disabled. ", "Can not write to log file", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
@@ -580,8 +581,11 @@ namespace elveTix
         void LCWriteLog(string data) {
             if (SERIAL_LOG_FILE_PATH != "") {
                 LOG_LOCK.WaitOne();
-                File.AppendAllText(SERIAL_LOG_FILE_PATH, data);
-                LOG_LOCK.ReleaseMutex();
+                try {
+                    File.AppendAllText(SERIAL_LOG_FILE_PATH, data);
+                } finally {
+                    LOG_LOCK.ReleaseMutex();
+                }
             }
         }
         
@@ -854,11 +858,13 @@ namespace elveTix
                 LowLevelSerialPort.Write(new byte[] { 0x55, (byte)(loadAddress & 0x00FF), (byte)((loadAddress & 0xFF00) >> 8), 0x20 });
                 if (!GetSTKreturn(2, ref bytes, "Load Address"))
                 {
+                    bar.Dispose();
                     return false;
                 }
                 LowLevelSerialPort.Write(pages.Pages[j]);
                 if (!GetSTKreturn(2, ref bytes, "Page Load"))
                 {
+                    bar.Dispose();
                     return false;
                 }
                 loadAddress += (ushort)(pages.MicroBytesPerPage / 2);
@@ -890,10 +896,11 @@ namespace elveTix
             int flushCounter = 0;
             byte[] rtnBytes = new byte[32];
             Array.Clear(bytes, 0, bytes.Length);
-            while (awaiting != 0)
+            Stopwatch watch = Stopwatch.StartNew();
+            while (awaiting > 0 && watch.ElapsedMilliseconds < TIMEOUT_INITIAL_RESPONSE)
             {
                 incoming = LowLevelSerialPort.Read(rtnBytes);
-                for (int byt = 0; byt < incoming; byt++)
+                for (int byt = 0; byt < incoming && flushCounter < bytes.Length; byt++)
                 {
                     bytes[flushCounter++] = rtnBytes[byt];
                 }

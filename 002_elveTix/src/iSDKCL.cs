@@ -165,9 +165,7 @@ namespace elveTix
 
         internal void FlushPort()
         {
-            int rtn;
-            rtn = ClFlushPort(ref localserialRefPtr);
-            ClErrorParse(rtn);
+            ClFlushPort(ref localserialRefPtr);
         }
 
         /// <summary>
@@ -185,7 +183,7 @@ namespace elveTix
         /// place
         /// </summary>
         /// <param name="localSerialRefPtr">The serial port reference returned from autotbaud</param>
-        public void ConnectByRef(int localSerialRefPtr)
+        public void ConnectByRef(long localSerialRefPtr)
         {
             localserialRefPtr = localSerialRefPtr;
             PORT_OPEN = true;
@@ -273,6 +271,8 @@ namespace elveTix
             } 
             //we have tried all to baudrates and still are not connected
             //we close the connection and return an error
+            autobaud1.Dispose();
+            AUTO_BAUD = false;//close dialog
             if (AUTO_BAUD_ERROR == "wrongbaud")
             {
                 if (PORT_OPEN)
@@ -364,12 +364,15 @@ namespace elveTix
             {
                 //step through the ports and compare their port ID with
                 //the requested one. Use the match if found.
+                serialIndex = -1;
                 for (I = 0; I <= numPorts - 1; I++)
                 {
                     NAMEBYTES = 0;
                     IDBYTES = 0;
                     if (GetPortInfo(I, MANUFACTURERNAME, ref NAMEBYTES, PORTID, ref IDBYTES, ref VERSION, true) != 0)
                     {
+                        MANUFACTURERNAME.EnsureCapacity(NAMEBYTES);
+                        PORTID.EnsureCapacity(IDBYTES);
                         GetPortInfo(I, MANUFACTURERNAME, ref NAMEBYTES, PORTID, ref IDBYTES, ref VERSION, false);
                         if (CL_ERROR) 
                             return -1; 
@@ -972,157 +975,163 @@ namespace elveTix
         public string UniversalSend(string r_w, string target, string index, string data, int timeout)
         {
             CAMERAMUTEX.WaitOne();
-            string rtn = "";
-            r_w = r_w.ToLower();
-            target = Make_2(target);
-            index = Make_2(index);
-            data = Make_4(data);
-            int err;
-            Stopwatch watch = new Stopwatch();
-            int expected = 0;
-            int avail = 0;
-            iCam._LastErrorCause = "";
-            iCam._LastCameraResp = "";
-            string csum = Checksum(data);
-            iCam._LastCommand = "{" + r_w + target + index + data + csum + "}";
-            if (!PORT_OPEN)
+            try
             {
-                iCam._LastErrorCause = "COM";
-                iCam._LastCommandSuccess = false;
-                if (!iCam._SuppressDialogs && MessageBox.Show("Port is not open", "CL Port Closed", MessageBoxButtons.OKCancel, MessageBoxIcon.Hand) == DialogResult.Cancel)
-                    Application.Exit();
-                rtn = "?";
-            }
-            else
-            {
-                FlushPort();
-                if (r_w != "r" && r_w != "w")
+                string rtn = "";
+                r_w = r_w.ToLower();
+                target = Make_2(target);
+                index = Make_2(index);
+                data = Make_4(data);
+                int err;
+                Stopwatch watch = new Stopwatch();
+                int expected = 0;
+                int avail = 0;
+                iCam._LastErrorCause = "";
+                iCam._LastCameraResp = "";
+                string csum = Checksum(data);
+                iCam._LastCommand = "{" + r_w + target + index + data + csum + "}";
+                if (!PORT_OPEN)
                 {
+                    iCam._LastErrorCause = "COM";
                     iCam._LastCommandSuccess = false;
-                    iCam._LastErrorCause = "CMD";
+                    if (!iCam._SuppressDialogs && MessageBox.Show("Port is not open", "CL Port Closed", MessageBoxButtons.OKCancel, MessageBoxIcon.Hand) == DialogResult.Cancel)
+                        Application.Exit();
                     rtn = "?";
                 }
                 else
                 {
-                    expected = r_w == "r" ? 14 : 1;
-                    err = ClSerialWrite(iCam._LastCommand, iCam._LastCommand.Length, timeout, false);
-                    if (err != 0)
+                    FlushPort();
+                    if (r_w != "r" && r_w != "w")
                     {
-                        iCam._LastErrorCause = err == (int)clError.cl_timeout ? "CAM" : "COM";
                         iCam._LastCommandSuccess = false;
-                        if (iCam._LastErrorCause == "COM")
-                            ErrorDisconnect();
+                        iCam._LastErrorCause = "CMD";
                         rtn = "?";
                     }
                     else
                     {
-                        StringBuilder response;
-                        bool received = false;
-                        while (true)
+                        expected = r_w == "r" ? 14 : 1;
+                        err = ClSerialWrite(iCam._LastCommand, iCam._LastCommand.Length, timeout, false);
+                        if (err != 0)
                         {
-                            watch.Restart();
-                            response = new StringBuilder(14);
-                            //wait until the expected number of characters arrived
-                            while (avail != expected && watch.ElapsedMilliseconds < timeout)
-                            {
-                                Application.DoEvents();
-                                ClGetNumBytesAvail(ref localserialRefPtr, ref avail, false);
-                                if (avail == 15)
-                                {
-                                    ClSerialRead(response, 1, timeout, false);
-                                    avail--;
-                                    break;
-                                }
-                                Thread.Sleep(10);
-                            }
-                            if (avail == expected)
-                            {
-                                err = ClSerialRead(response, expected, timeout, false);
-                                rtn = response.ToString();
-                                rtn = expected == 1 ? rtn.Substring(0, 1) : rtn.Substring(7, 4);
-                                iCam._LastCameraResp = response.ToString().Substring(0, avail);
-                                iCam._LastCommandSuccess = true;
-                                received = true;
-                                break;
-                            }
-                            if (AUTO_BAUD)
-                            {
-                                CAMERAMUTEX.ReleaseMutex();
-                                return "wrongbaud";
-                            }
-                            if (iCam._SuppressDialogs)
-                                break;
-                            DialogResult choice = MessageBox.Show("Exceeded timeout wiating for " + expected.ToString() + "characters on read \nAbort - Close app\nRetry - Continue Waiting\nIgnore - Continue ignoring return", " READ ERROR", MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Exclamation);
-                            if (choice == DialogResult.Abort)
-                                Application.Exit();
-                            if (choice != DialogResult.Retry)
-                                break;
-                            timeout *= 2;
-                        }
-                        if (!received)
-                        {
-                            if (avail != 0)
-                            {
-                                err = ClSerialRead(response, avail, timeout, false);
-                                iCam._LastCameraResp = response.ToString().Substring(0, avail);
-                            }
+                            iCam._LastErrorCause = err == (int)clError.cl_timeout ? "CAM" : "COM";
                             iCam._LastCommandSuccess = false;
-                            iCam._LastErrorCause = "CAM";
+                            if (iCam._LastErrorCause == "COM")
+                                ErrorDisconnect();
                             rtn = "?";
                         }
-                    }
-                }
-            }
-
-            if (LOG_TEXTBOX != null)
-            {
-                string logLine = "{" + r_w + target + index + data + Checksum(data) + "}" + rtn.PadRight(4);
-                System.Reflection.MethodBase caller = new StackTrace().GetFrame(1).GetMethod();
-                logLine = logLine + "   " + (caller.Name.StartsWith("CC") ? caller.Name.Substring(2) : caller.Name) + Environment.NewLine;
-                LOG_TEXTBOX.AppendText(logLine);
-            }
-
-            if (CMD_LOG_FILE_PATH != "")
-            {
-                bool canLog = true;
-                if (!File.Exists(CMD_LOG_FILE_PATH))
-                {
-                    try
-                    {
-                        using (File.Create(CMD_LOG_FILE_PATH))
+                        else
                         {
+                            StringBuilder response;
+                            bool received = false;
+                            while (true)
+                            {
+                                watch.Restart();
+                                response = new StringBuilder(14);
+                                //wait until the expected number of characters arrived
+                                while (avail != expected && watch.ElapsedMilliseconds < timeout)
+                                {
+                                    Application.DoEvents();
+                                    ClGetNumBytesAvail(ref localserialRefPtr, ref avail, false);
+                                    if (avail == 15)
+                                    {
+                                        ClSerialRead(response, 1, timeout, false);
+                                        avail--;
+                                        break;
+                                    }
+                                    Thread.Sleep(10);
+                                }
+                                if (avail == expected)
+                                {
+                                    err = ClSerialRead(response, expected, timeout, false);
+                                    rtn = response.ToString();
+                                    rtn = expected == 1 ? rtn.Substring(0, 1) : rtn.Substring(7, 4);
+                                    iCam._LastCameraResp = response.ToString().Substring(0, avail);
+                                    iCam._LastCommandSuccess = true;
+                                    received = true;
+                                    break;
+                                }
+                                if (AUTO_BAUD)
+                                {
+                                    return "wrongbaud";
+                                }
+                                if (iCam._SuppressDialogs)
+                                    break;
+                                DialogResult choice = MessageBox.Show("Exceeded timeout wiating for " + expected.ToString() + "characters on read \nAbort - Close app\nRetry - Continue Waiting\nIgnore - Continue ignoring return", " READ ERROR", MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Exclamation);
+                                if (choice == DialogResult.Abort)
+                                    Application.Exit();
+                                if (choice != DialogResult.Retry)
+                                    break;
+                                timeout *= 2;
+                            }
+                            if (!received)
+                            {
+                                if (avail != 0)
+                                {
+                                    response = new StringBuilder(avail);
+                                    err = ClSerialRead(response, avail, timeout, false);
+                                    iCam._LastCameraResp = response.ToString().Substring(0, avail);
+                                }
+                                iCam._LastCommandSuccess = false;
+                                iCam._LastErrorCause = "CAM";
+                                rtn = "?";
+                            }
                         }
                     }
-                    catch
-                    {
-                        canLog = false;
-                        if (!iCam._SuppressDialogs)
-                            MessageBox.Show("Can not create the log file in the specified location", "Can not create log file", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                    }
                 }
-                if (canLog)
-                {
-                    string fileLine = "{" + r_w + target + index + data + Checksum(data) + "}     " + rtn.PadRight(4);
-                    if (productionMode)
-                    {
-                        System.Reflection.MethodBase caller = new StackTrace().GetFrame(1).GetMethod();
-                        fileLine = fileLine + "   " + caller.Name;
-                    }
-                    fileLine += Environment.NewLine;
-                    File.AppendAllText(CMD_LOG_FILE_PATH, fileLine);
-                }
-            }
 
-            if (rtn == "?")
-            {
-                ErrorEventArgs args = new ErrorEventArgs();
-                args.ErrorCause = iCam._LastErrorCause;
-                args.CameraResp = iCam._LastCameraResp;
-                args.Command = iCam._LastCommand;
-                OnSDKError(args);
+                if (LOG_TEXTBOX != null)
+                {
+                    string logLine = "{" + r_w + target + index + data + Checksum(data) + "}" + rtn.PadRight(4);
+                    System.Reflection.MethodBase caller = new StackTrace().GetFrame(1).GetMethod();
+                    logLine = logLine + "   " + (caller.Name.StartsWith("CC") ? caller.Name.Substring(2) : caller.Name) + Environment.NewLine;
+                    LOG_TEXTBOX.AppendText(logLine);
+                }
+
+                if (CMD_LOG_FILE_PATH != "")
+                {
+                    bool canLog = true;
+                    if (!File.Exists(CMD_LOG_FILE_PATH))
+                    {
+                        try
+                        {
+                            using (File.Create(CMD_LOG_FILE_PATH))
+                            {
+                            }
+                        }
+                        catch
+                        {
+                            canLog = false;
+                            if (!iCam._SuppressDialogs)
+                                MessageBox.Show("Can not create the log file in the specified location", "Can not create log file", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        }
+                    }
+                    if (canLog)
+                    {
+                        string fileLine = "{" + r_w + target + index + data + Checksum(data) + "}     " + rtn.PadRight(4);
+                        if (productionMode)
+                        {
+                            System.Reflection.MethodBase caller = new StackTrace().GetFrame(1).GetMethod();
+                            fileLine = fileLine + "   " + caller.Name;
+                        }
+                        fileLine += Environment.NewLine;
+                        File.AppendAllText(CMD_LOG_FILE_PATH, fileLine);
+                    }
+                }
+
+                if (rtn == "?")
+                {
+                    ErrorEventArgs args = new ErrorEventArgs();
+                    args.ErrorCause = iCam._LastErrorCause;
+                    args.CameraResp = iCam._LastCameraResp;
+                    args.Command = iCam._LastCommand;
+                    OnSDKError(args);
+                }
+                return rtn;
             }
-            CAMERAMUTEX.ReleaseMutex();
-            return rtn;
+            finally
+            {
+                CAMERAMUTEX.ReleaseMutex();
+            }
         }
 
         internal bool FAIL_NOT_FOUND_PORTID = false;
@@ -1349,6 +1358,8 @@ namespace elveTix
                 {
                     tmpstr = Make_4(address.ToString("X"));
                     str_len = UniversalSend("r", "03", "0e", tmpstr, timeoutDefault);
+                    if (str_len == "?")
+                        return "?";
                     val = long.Parse(Mid(str_len, 3, 2), System.Globalization.NumberStyles.HexNumber);
                     rtn = rtn + ((char)val).ToString();
                     address = address + 1;
@@ -1474,7 +1485,7 @@ namespace elveTix
                 case "00EF":
                     {
                         sensor_type = "RMV2-";
-                        if ((int.Parse(FPGAMinorRev) >= Rev) && (UniversalSend("r", sel, reg, data, timeoutDefault) == data))
+                        if ((int.Parse(FPGAMinorRev, System.Globalization.NumberStyles.HexNumber) >= Rev) && (UniversalSend("r", sel, reg, data, timeoutDefault) == data))
                             front_str = " USB3";
                         break;
                     }
