@@ -180,6 +180,17 @@ namespace Tests
                     form.Close();
                 });
             }
+            using (var bench = Ui.StartBench(Ui.Profile("focus start = -20")))
+            {
+                Ui.Run(() =>
+                {
+                    frmLensControl form = Connect();
+                    TrackBar focus = Ui.Get<TrackBar>(form, "trackFocus");
+                    Assert.Equal(new[] { -20, -20 }, new[] { focus.Minimum, focus.Value });
+                    Assert.Equal("-20", Ui.Get<Label>(form, "lblFocusNear").Text);
+                    form.Close();
+                });
+            }
         }
 
         [Fact]
@@ -235,6 +246,17 @@ namespace Tests
                     Ui.Call(form, "trackIris_MouseUp", iris, null);
                     Settle(form);
                     Assert.Equal(32, bench.Lens.Aperture);
+
+                    // A slow drag, half a tick at a time, still moves the lens a whole tick
+                    foreach (int value in new[] { 3000, 3200 })
+                    {
+                        Ui.Wait(60);
+                        iris.Value = value;
+                        Ui.Call(form, "trackIris_Scroll", iris, EventArgs.Empty);
+                    }
+                    Ui.Call(form, "trackIris_MouseUp", iris, null);
+                    Settle(form);
+                    Assert.Equal(33, bench.Lens.Aperture);
                     form.Close();
                 });
             }
@@ -386,6 +408,10 @@ namespace Tests
                     form.Close();
                 });
                 Assert.Equal("Sent: vr\nReceived: Version 3 Rev 12\r\n", File.ReadAllText(log));
+
+                // A file that exists but cannot be written is refused with a message
+                Ui.Run(() => Assert.False(new iSDKLC().SerialLogPath("/proc/sys/kernel/ostype")));
+                Assert.Contains("Can not open the log file for writing.\nFile may be open or we do not have write permissions\nLogging Disabled. ", Ui.Messages);
                 Settings.Default.Reset();
             }
         }
@@ -408,7 +434,7 @@ namespace Tests
                     form.Close();
                 });
                 Assert.Equal(new[] { "1EF 50mm", "300Lens A", "301Lens C", "0 Name Table Initialized" },
-                             new[] { 1, 256, 258, 0 }.Select(id => bench.LensLine.NameTable[id]));
+                             new[] { 1, 256, 257, 0 }.Select(id => bench.LensLine.NameTable[id]));
                 Assert.Equal(4, bench.LensLine.NameTable.Count);
                 Assert.Equal("sl 256 300Lens A  ->  sl 256 OK", listed[1]);
             }
@@ -471,6 +497,31 @@ namespace Tests
                 Assert.Equal("EF24-70mm f-2.8L_540-700_Step-40.png", title);
                 Assert.Equal(new[] { "Max Forward Focus: 620 steps", "Max Reverse Focus: 620 steps", "Max Lrg/Sml Move Focus: 620 steps" }, peaks);
                 Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(png).Take(4));
+
+                // A camera that stops answering reads as 0, and another test can still be run
+                bool setupEnabled = false;
+                Ui.Run(() =>
+                {
+                    frmLensControl form = Connect();
+                    Ui.Answer("frmFocusTest", f =>
+                    {
+                        Ui.Click(f, "Connect Camera Serial");
+                        bench.CameraLine.Baud = 19200;
+                        Ui.Get<NumericUpDown>(f, "nudStartStep").Value = 540;
+                        Ui.Get<NumericUpDown>(f, "nudEndStep").Value = 580;
+                        Ui.Get<NumericUpDown>(f, "nudStepSize").Value = 40;
+                        for (int i = 0; i < 4; i++)
+                            Ui.Answer("MessageBoxForm", g => Ui.Click(g, "Ignore"));
+                        Ui.Click(f, "Test");
+                        setupEnabled = Ui.Get<GroupBox>(f, "gbFocusTestSetup").Enabled;
+                        f.Close();
+                    });
+                    Ui.Get<ToolStripMenuItem>(form, "focusTestToolStripMenuItem").PerformClick();
+                    peaks = Ui.All<PlotView>(Application.OpenForms.OfType<Plot>().Single()).Single().Model.Annotations.OfType<TextAnnotationBottomLeft>().Select(a => a.Text).ToArray();
+                    form.Close();
+                });
+                Assert.True(setupEnabled);
+                Assert.Equal(new[] { "Max Forward Focus: 0 steps" }, peaks);
             }
         }
     }

@@ -157,14 +157,13 @@ namespace CanonController
                 System.Threading.Thread.Sleep(1500);
 
                 //Read the sharpness value.
-                int lowWord = int.Parse(myCam.UniversalSend("r", "00", "B2", "0000", 2000), System.Globalization.NumberStyles.HexNumber);
+                int.TryParse(myCam.UniversalSend("r", "00", "B2", "0000", 2000), System.Globalization.NumberStyles.HexNumber, null, out int lowWord);
                 // Registers 0000 and 0001 hold the low and high 16 bits. A reply that is not
-                // hexadecimal makes int.Parse throw, which leaves the handler with the setup group
-                // still disabled.
-                highPart = int.Parse(myCam.UniversalSend("r", "00", "B2", "0001", 2000), System.Globalization.NumberStyles.HexNumber);
+                // hexadecimal, such as the "?" of a time-out, reads as 0.
+                int.TryParse(myCam.UniversalSend("r", "00", "B2", "0001", 2000), System.Globalization.NumberStyles.HexNumber, null, out highPart);
                 // For example, a low word of 0x0010 and a high word of 0x0002 give 16 + 131072 =
                 // 131088.
-                shiftResult = lowWord + (highPart << 16);
+                shiftResult = lowWord + ((long)highPart << 16);
 
                 //output the results
                 tbStepNum.Text = stepCount.ToString();
@@ -247,9 +246,9 @@ namespace CanonController
                     System.Threading.Thread.Sleep(1500);
 
                     //Read the sharpness value.
-                    int lowWord = int.Parse(myCam.UniversalSend("r", "00", "B2", "0000", 2000), System.Globalization.NumberStyles.HexNumber);
-                    highPart = int.Parse(myCam.UniversalSend("r", "00", "B2", "0001", 2000), System.Globalization.NumberStyles.HexNumber);
-                    shiftResult = lowWord + (highPart << 16);
+                    int.TryParse(myCam.UniversalSend("r", "00", "B2", "0000", 2000), System.Globalization.NumberStyles.HexNumber, null, out int lowWord);
+                    int.TryParse(myCam.UniversalSend("r", "00", "B2", "0001", 2000), System.Globalization.NumberStyles.HexNumber, null, out highPart);
+                    shiftResult = lowWord + ((long)highPart << 16);
 
                     //output the results
                     tbStepNum.Text = stepCount.ToString();
@@ -316,9 +315,9 @@ namespace CanonController
                     System.Threading.Thread.Sleep(1500);
 
                     //Read the sharpness value.
-                    int lowWord = int.Parse(myCam.UniversalSend("r", "00", "B2", "0000", 2000), System.Globalization.NumberStyles.HexNumber);
-                    highPart = int.Parse(myCam.UniversalSend("r", "00", "B2", "0001", 2000), System.Globalization.NumberStyles.HexNumber);
-                    shiftResult = lowWord + (highPart << 16);
+                    int.TryParse(myCam.UniversalSend("r", "00", "B2", "0000", 2000), System.Globalization.NumberStyles.HexNumber, null, out int lowWord);
+                    int.TryParse(myCam.UniversalSend("r", "00", "B2", "0001", 2000), System.Globalization.NumberStyles.HexNumber, null, out highPart);
+                    shiftResult = lowWord + ((long)highPart << 16);
 
                     //output the results
                     tbStepNum.Text = stepCount.ToString();
@@ -371,8 +370,7 @@ namespace CanonController
 
             plot.Show();
 
-            // Reached only if no reading threw an exception; the camera stays connected, so
-            // another test can run right away.
+            // The camera stays connected, so another test can run right away.
             gbFocusTestSetup.Enabled = true;
             lblTestWarning.Visible = false;
         }

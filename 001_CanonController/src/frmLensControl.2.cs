@@ -178,7 +178,9 @@ namespace CanonController
             {
                 Cursor.Current = Cursors.WaitCursor;
                 // The attach/detach handler is subscribed before the port opens, so an attach
-                // reported while opening already reaches LensAttachDetach.
+                // reported while opening already reaches LensAttachDetach. It is unsubscribed
+                // first, so a retry does not subscribe it twice.
+                myLens.LensPresenceChanged -= LensAttachDetach;
                 myLens.LensPresenceChanged += LensAttachDetach;
                 if(   myLens.PortOpen(PORT) != -1)
                     break;
@@ -253,11 +255,13 @@ namespace CanonController
 
             label1.Text = focusInfinty.ToString();
 
-            // The slider maximum is widened to the current position because TrackBar throws when
+            // The slider range is widened to the current position because TrackBar throws when
             // Value lies outside Minimum..Maximum. Example: far 1000 and current 1005 give a
             // maximum of 1005.
             if (focusCurrent > focusInfinty)
                 focusInfinty = focusCurrent;
+            if (focusCurrent < focusNear)
+                focusNear = focusCurrent;
 
             // Setup the focus controls
             label1.Text = focusInfinty.ToString();
@@ -533,13 +537,13 @@ namespace CanonController
             foreach (string line in System.IO.File.ReadAllLines(openFileDialog.FileName))
             {
                 // Each line is split at '=' into an index and a name. Lines whose text before '='
-                // is not a ushort are skipped.
+                // is not a ushort, or that have no '=', are skipped.
                 string[] keyPair = line.Split('=');
-                if (!ushort.TryParse(keyPair[0], out lineIndex)) continue;
+                if (!ushort.TryParse(keyPair[0], out lineIndex) || keyPair.Length < 2) continue;
 
                 // This check is needed as the lens only allows
                 // custom lens file names to have a minimum index of 256.
-                ushort customIndex = lineIndex >= 256 ? customerLensCounter++ : lineIndex;
+                ushort customIndex = lineIndex >= 256 && lineIndex != 65535 ? customerLensCounter++ : lineIndex;
                 
                 //Check for any exception keycodes (Canon Name'or' OEM Name)
                 var cleanName = keyPair[1].Substring(0, keyPair[1].Contains(" or ")
@@ -561,6 +565,8 @@ namespace CanonController
             };
 
             loadLensNamesForm.ShowDialog();
+            loadLensNamesForm.Dispose();
+            openFileDialog.Dispose();
 
             Cursor.Current = System.Windows.Forms.Cursors.Default;
 
@@ -626,6 +632,7 @@ namespace CanonController
                     Top = (Bottom - Top) / 2
                 };
                 testForm.ShowDialog();
+                testForm.Dispose();
             }
             else
                 MessageBox.Show("Port must be open and lens connected to perform test.", "Can not perform Test.",

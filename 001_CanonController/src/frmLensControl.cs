@@ -127,7 +127,9 @@ namespace CanonController
             {
                 Cursor.Current = Cursors.WaitCursor;
                 // The handler is attached before opening, so a presence change raised during
-                // PortOpen already reaches the form.
+                // PortOpen already reaches the form. It is detached first, so a retry does not
+                // attach it twice.
+                myLens.LensPresenceChanged -= LensAttachDetach;
                 myLens.LensPresenceChanged += LensAttachDetach;
                 if (myLens.PortOpen(PORT, !rbCLC.Checked, false) != -1)
                 {
@@ -227,10 +229,11 @@ namespace CanonController
             CurrentF_Stop = myLens.GetFocusCurrent();
 
             lblFocusFar.Text = OpenF_Stop.ToString();
-            // If the lens reports a current position beyond the far limit, the maximum is raised
-            // to it, because TrackBar.Value must lie within Minimum..Maximum. Example: far 1000,
-            // near 0, current 1050 gives a range of 0..1050 and a tick every (1050-0)/20 = 52.
+            // If the lens reports a current position beyond the far or near limit, that limit is
+            // moved to it, because TrackBar.Value must lie within Minimum..Maximum. Example: far
+            // 1000, near 0, current 1050 gives a range of 0..1050 and a tick every (1050-0)/20 = 52.
             if (CurrentF_Stop > OpenF_Stop) OpenF_Stop = CurrentF_Stop;
+            if (CurrentF_Stop < CloseF_Stop) CloseF_Stop = CurrentF_Stop;
             lblFocusFar.Text = OpenF_Stop.ToString();
             lblFocusNear.Text = CloseF_Stop.ToString();
 
@@ -516,8 +519,10 @@ namespace CanonController
                 {
                     // Incremental mode turns the slider change into whole ticks by integer
                     // division, which drops any remainder. Example: (5000-4616)/192 = 2, while a
-                    // move of 300 gives 1.
+                    // move of 300 gives 1. A move of less than one tick waits for more.
                     int step = (trackIris.Value - IrisLastUpdateValue) / trackIris.TickFrequency;
+                    if (step == 0)
+                        return;
                     myLens.SetIrisIncremental(step);
                 }
                 else
@@ -605,17 +610,16 @@ namespace CanonController
             {
                 string[] s2 = s.Split('=');
 
-                if (ushort.TryParse(s2[0], out ID))
+                if (ushort.TryParse(s2[0], out ID) && s2.Length > 1)
                 {
-                    ushort shortID = (ID < 256) ? ID : ShortID++;
+                    ushort shortID = (ID < 256 || ID == 0xFFFF) ? ID : ShortID++;
                     LNAME = s2[1];
                     if (LNAME.Contains(" or "))
                         LNAME = LNAME.Substring(0, LNAME.IndexOf(" or "));
                     else
                         LNAME = LNAME.Substring(0, LNAME.Length);
 
-                    // An ID of 0xFFFF is not sent, although it has already taken a short ID if it
-                    // is 256 or more.
+                    // An ID of 0xFFFF is not sent, and takes no short ID.
                     if (ID != 0xFFFF)
                         LN.Add(("sl " + shortID.ToString() + " " + ID.ToString() + LNAME));
                 }
@@ -625,6 +629,8 @@ namespace CanonController
             LN.Add(("sl 0 0 Name Table Initialized"));
             frmLoadProgress FPROG = new frmLoadProgress(myLens, LN){Left = this.Left, Top = (this.Bottom - this.Top) / 2 };
             FPROG.ShowDialog();
+            FPROG.Dispose();
+            fd.Dispose();
             Cursor.Current = Cursors.Default;
         }
 
@@ -663,6 +669,7 @@ namespace CanonController
             {
                 frmControllerTest fCT = new frmControllerTest(myLens){Left = this.Left, Top = (this.Bottom - this.Top) / 2 };
                 fCT.ShowDialog();
+                fCT.Dispose();
             }
             else
             {
