@@ -354,6 +354,18 @@ namespace Tests
                 {
                     frmLensControl form = Connect();
                     TextBox name = Ui.Get<TextBox>(form, "txtLensName");
+                    // A re-attach under the heartbeat, with calibration and an older reply (the
+                    // help text) held, shows the lens name again
+                    Ui.Get<CheckBox>(form, "cbCalFocus").Checked = true;
+                    Ui.Get<ToolStripMenuItem>(form, "commandHelpToolStripMenuItem").PerformClick();
+                    Application.OpenForms.Cast<Form>().Single(f => f is frmHelp).Close();
+                    bench.Command("detach");
+                    Ui.Wait(2500);
+                    Assert.Equal("Lens Not Detected", name.Text);
+                    bench.Command("attach");
+                    Ui.Wait(6500);
+                    Assert.Equal("EF24-70mm f/2.8L", name.Text);
+                    Ui.Get<CheckBox>(form, "cbCalFocus").Checked = false;
                     bench.Command("detach");
                     Ui.Wait(2500);
                     Assert.Equal("Lens Not Detected", name.Text);

@@ -425,9 +425,7 @@ namespace elveTix
         }
 
         internal string LCGetLensName() {
-            if(COMMAND_SENT == "") {
-                LCPortWrite("ln" + newline, false);
-            }
+            LCPortWrite("ln" + newline, false); // waits in LCPortWrite's lock for a command in flight
             return DATA_RECEIVED;
         }
 
