@@ -131,28 +131,28 @@ namespace elveTix
             }
 
             // Create tag entries with the minimum required metadata for a DNG file/header per spec.
-            CurrentTags.Add(new TagEntry { Tag = (ushort)0x100, FieldType = (ushort)FieldType.SHORT, ValCount = 1, ShortValue = Width });
-            CurrentTags.Add(new TagEntry { Tag = (ushort)0x101, FieldType = (ushort)FieldType.SHORT, ValCount = 1, ShortValue = Height });
-            CurrentTags.Add(new TagEntry { Tag = (ushort)0xFE, FieldType = (ushort)FieldType.LONG, ValCount = 1, LongValue = 0 });
+            CurrentTags.Add(new TagEntry { Tag = (ushort)Tag.ImageWidth, FieldType = (ushort)FieldType.SHORT, ValCount = 1, ShortValue = Width });
+            CurrentTags.Add(new TagEntry { Tag = (ushort)Tag.ImageLength, FieldType = (ushort)FieldType.SHORT, ValCount = 1, ShortValue = Height });
+            CurrentTags.Add(new TagEntry { Tag = (ushort)Tag.SubfileType, FieldType = (ushort)FieldType.LONG, ValCount = 1, LongValue = 0 });
 
             BitDepth = BitDepth > 8 ? (ushort)16 : (ushort)8;
-            CurrentTags.Add(new TagEntry { Tag = (ushort)0x102, FieldType = (ushort)FieldType.SHORT, ValCount = 1, ShortValue = BitDepth });
-            CurrentTags.Add(new TagEntry { Tag = (ushort)0x103, FieldType = (ushort)FieldType.SHORT, ValCount = 1, ShortValue = 1 });
-            CurrentTags.Add(new TagEntry { Tag = (ushort)0x106, FieldType = (ushort)FieldType.SHORT, ValCount = 1, ShortValue = 32803 });
-            CurrentTags.Add(new TagEntry { Tag = (ushort)0x112, FieldType = (ushort)FieldType.SHORT, ValCount = 1, ShortValue = 1 });
-            CurrentTags.Add(new TagEntry { Tag = (ushort)0x115, FieldType = (ushort)FieldType.SHORT, ValCount = 1, ShortValue = 1 });
-            CurrentTags.Add(new TagEntry { Tag = (ushort)0x116, FieldType = (ushort)FieldType.SHORT, ValCount = 1, ShortValue = _NoStrip ? Height : (UInt16)1 });
-            CurrentTags.Add(new TagEntry { Tag = (ushort)0x11C, FieldType = (ushort)FieldType.SHORT, ValCount = 1, ShortValue = 1 });
-            CurrentTags.Add(new TagEntry { Tag = (ushort)0x153, FieldType = (ushort)FieldType.SHORT, ValCount = 1, ShortValue = 1 });
-            CurrentTags.Add(new TagEntry { Tag = (ushort)0xC617, FieldType = (ushort)FieldType.SHORT, ValCount = 1, ShortValue = 1 });
-            CurrentTags.Add(new TagEntry { Tag = (ushort)0xC612, FieldType = (ushort)FieldType.BYTE, ValCount = 4, ByteArrayValue = new byte[] { 1, 1, 0, 0 } });
-            CurrentTags.Add(new TagEntry { Tag = (ushort)0xC616, FieldType = (ushort)FieldType.BYTE, ValCount = 3, ByteArrayValue = new byte[] { 0, 1, 2, 0 } });
+            CurrentTags.Add(new TagEntry { Tag = (ushort)Tag.BitsPerSample, FieldType = (ushort)FieldType.SHORT, ValCount = 1, ShortValue = BitDepth });
+            CurrentTags.Add(new TagEntry { Tag = (ushort)Tag.Compression, FieldType = (ushort)FieldType.SHORT, ValCount = 1, ShortValue = 1 });
+            CurrentTags.Add(new TagEntry { Tag = (ushort)Tag.PhotometricInterpretation, FieldType = (ushort)FieldType.SHORT, ValCount = 1, ShortValue = 32803 });
+            CurrentTags.Add(new TagEntry { Tag = (ushort)Tag.Orientation, FieldType = (ushort)FieldType.SHORT, ValCount = 1, ShortValue = 1 });
+            CurrentTags.Add(new TagEntry { Tag = (ushort)Tag.SamplesPerPixel, FieldType = (ushort)FieldType.SHORT, ValCount = 1, ShortValue = 1 });
+            CurrentTags.Add(new TagEntry { Tag = (ushort)Tag.RowsPerStrip, FieldType = (ushort)FieldType.SHORT, ValCount = 1, ShortValue = _NoStrip ? Height : (UInt16)1 });
+            CurrentTags.Add(new TagEntry { Tag = (ushort)Tag.PlanarConfig, FieldType = (ushort)FieldType.SHORT, ValCount = 1, ShortValue = 1 });
+            CurrentTags.Add(new TagEntry { Tag = (ushort)Tag.SampleFormat, FieldType = (ushort)FieldType.SHORT, ValCount = 1, ShortValue = 1 });
+            CurrentTags.Add(new TagEntry { Tag = (ushort)Tag.CFAlayout, FieldType = (ushort)FieldType.SHORT, ValCount = 1, ShortValue = 1 });
+            CurrentTags.Add(new TagEntry { Tag = (ushort)Tag.DNGversion, FieldType = (ushort)FieldType.BYTE, ValCount = 4, ByteArrayValue = new byte[] { 1, 1, 0, 0 } });
+            CurrentTags.Add(new TagEntry { Tag = (ushort)Tag.CFAplaneColor, FieldType = (ushort)FieldType.BYTE, ValCount = 3, ByteArrayValue = new byte[] { 0, 1, 2, 0 } });
 
             UInt32 StripSize = Convert.ToUInt32(Width * (BitDepth <= 8 ? 1 : 2) * (!_NoStrip ? 1 : Height));
 
             CurrentTags.Add(new TagEntry
             {
-                Tag = (ushort)0x117,
+                Tag = (ushort)Tag.StripByteCounts,
                 FieldType = (ushort)FieldType.LONG,
                 ValCount = !_NoStrip ? Height : 1u,
                 NeedsOffset = !_NoStrip,
@@ -161,15 +161,15 @@ namespace elveTix
             });
             CurrentTags.Add(new TagEntry
             {
-                Tag = (ushort)0x111,
+                Tag = (ushort)Tag.StripOffsets,
                 FieldType = (ushort)FieldType.LONG,
                 ValCount = !_NoStrip ? Height : 1u,
                 NeedsOffset = !_NoStrip,
                 LongArrayValue = Enumerable.Repeat(StripSize, Height).ToArray(),
                 LongValue = 0,
             });
-            CurrentTags.Add(new TagEntry { Tag = (ushort)0x828D, FieldType = (ushort)FieldType.SHORT, ValCount = 2, ShortArrayValue = new ushort[] { 2, 2 } });
-            CurrentTags.Add(new TagEntry { Tag = (ushort)0xC621, FieldType = (ushort)FieldType.SRATIONAL, ValCount = 9, SLongArrayValue = new int[2 * 9], NeedsOffset = true });
+            CurrentTags.Add(new TagEntry { Tag = (ushort)Tag.CFARepeatPatternDim, FieldType = (ushort)FieldType.SHORT, ValCount = 2, ShortArrayValue = new ushort[] { 2, 2 } });
+            CurrentTags.Add(new TagEntry { Tag = (ushort)Tag.ColorMatrix1, FieldType = (ushort)FieldType.SRATIONAL, ValCount = 9, SLongArrayValue = new int[2 * 9], NeedsOffset = true });
 
         }
 
@@ -228,7 +228,7 @@ namespace elveTix
                 }
                 else if (t.FieldType == (ushort)FieldType.LONG && t.ValCount == 1)
                 {
-                    if (t.Tag == 273)
+                    if (t.Tag == (ushort)Tag.StripOffsets)
                     {
                         p = Result.Count;
                     }
@@ -287,7 +287,7 @@ namespace elveTix
                     }
 
                     // Keep track of DateTime Offset for pre/pro-cam timestamping
-                    if (t.Tag == 0x132)
+                    if (t.Tag == (ushort)Tag.DateTime)
                     {
                         _DateTimeOffset = t.ValOffset;
                     }
@@ -322,12 +322,12 @@ namespace elveTix
                     else if (t.FieldType == (ushort)FieldType.LONG || t.FieldType == (ushort)FieldType.RATIONAL)
                     {
                         // Inject the new offsets
-                        if (t.Tag == 273)
+                        if (t.Tag == (ushort)Tag.StripOffsets)
                         {
                             UInt32 Offset = _BaseOffset + _OffsetBytesUsed + OffsetTag;
                             for (int i = 0; i < t.LongArrayValue.Length; i++)
                             {
-                                t.LongArrayValue[i] = Convert.ToUInt32(Offset + (CurrentTags.Single(x => x.Tag == 0x117).LongArrayValue[i] * i));
+                                t.LongArrayValue[i] = Convert.ToUInt32(Offset + (CurrentTags.Single(x => x.Tag == (ushort)Tag.StripByteCounts).LongArrayValue[i] * i));
                             }
 
                         }
@@ -341,7 +341,7 @@ namespace elveTix
                     }
                     else if (t.FieldType == (ushort)FieldType.SRATIONAL)
                     {
-                        if (t.Tag == 0xC621)
+                        if (t.Tag == (ushort)Tag.ColorMatrix1)
                         {
                             SetColorMatrix(ref t.SLongArrayValue, ColorMatrix1 );
                         }
@@ -394,11 +394,11 @@ namespace elveTix
         private void SetMissingTags()
         {
             // Pattern by default starts with BGGR.
-            if (!CurrentTags.Any(x => x.Tag == 0x828E))
+            if (!CurrentTags.Any(x => x.Tag == (ushort)Tag.CFAPattern))
             {
                 SetBayerPattern(BayerPattern.BGGR);
             }
-            if (!CurrentTags.Any(x => x.Tag == 0xC628))
+            if (!CurrentTags.Any(x => x.Tag == (ushort)Tag.AsShotNeutral))
             {
                 SetColorGains(new double[] { 1.00, 1.00, 1.00 });
             }
@@ -407,18 +407,18 @@ namespace elveTix
 
         private void SetStrings()
         {
-            TagEntry T = CurrentTags.SingleOrDefault(x => x.Tag == 0x010E);
+            TagEntry T = CurrentTags.SingleOrDefault(x => x.Tag == (ushort)Tag.ImageDescription);
             if (T != null)
             {
                 CurrentTags.Remove(T);
             }
 
-            if (!CurrentTags.Any(x => x.Tag == 0x010E))
+            if (!CurrentTags.Any(x => x.Tag == (ushort)Tag.ImageDescription))
             {
                 _Description = _Description.EndsWith("\0") ? _Description : (_Description + "\0");
                 TagEntry Desc = new TagEntry()
                 {
-                    Tag = 0x010E,
+                    Tag = (ushort)Tag.ImageDescription,
                     FieldType = (ushort)FieldType.ASCII,
                     ValCount = (ushort)(_Description.Length),
                     StringValue = _Description.ToCharArray(),
@@ -427,18 +427,18 @@ namespace elveTix
                 CurrentTags.Add(Desc);
             }
 
-            T = CurrentTags.SingleOrDefault(x => x.Tag == 0x010F);
+            T = CurrentTags.SingleOrDefault(x => x.Tag == (ushort)Tag.Make);
             if (T != null)
             {
                 CurrentTags.Remove(T);
             }
 
-            if (!CurrentTags.Any(x => x.Tag == 0x010F))
+            if (!CurrentTags.Any(x => x.Tag == (ushort)Tag.Make))
             {
                 _Make = _Make.EndsWith("\0") ? _Make : (_Make + "\0");
                 TagEntry Make = new TagEntry()
                 {
-                    Tag = 0x010F,
+                    Tag = (ushort)Tag.Make,
                     FieldType = (ushort)FieldType.ASCII,
                     ValCount = (ushort)(_Make.Length),
                     StringValue = _Make.ToCharArray(),
@@ -447,18 +447,18 @@ namespace elveTix
                 CurrentTags.Add(Make);
             }
 
-            T = CurrentTags.SingleOrDefault(x => x.Tag == 0x0110);
+            T = CurrentTags.SingleOrDefault(x => x.Tag == (ushort)Tag.Model);
             if (T != null)
             {
                 CurrentTags.Remove(T);
             }
 
-            if (!CurrentTags.Any(x => x.Tag == 0x0110))
+            if (!CurrentTags.Any(x => x.Tag == (ushort)Tag.Model))
             {
                 _Model = _Model.EndsWith("\0") ? _Model : (_Model + "\0");
                 TagEntry Model = new TagEntry()
                 {
-                    Tag = 0x0110,
+                    Tag = (ushort)Tag.Model,
                     FieldType = (ushort)FieldType.ASCII,
                     ValCount = (ushort)(_Model.Length),
                     StringValue = _Model.ToCharArray(),
@@ -467,18 +467,18 @@ namespace elveTix
                 CurrentTags.Add(Model);
             }
 
-            T = CurrentTags.SingleOrDefault(x => x.Tag == 0x0132);
+            T = CurrentTags.SingleOrDefault(x => x.Tag == (ushort)Tag.DateTime);
             if (T != null)
             {
                 CurrentTags.Remove(T);
             }
 
-            if (!CurrentTags.Any(x => x.Tag == 0x0132))
+            if (!CurrentTags.Any(x => x.Tag == (ushort)Tag.DateTime))
             {
                 string df = DateTime.Now.ToString("yyyy:MM:dd HH:mm:ss\0");
                 CurrentTags.Add(new TagEntry
                 {
-                    Tag = 0x132,
+                    Tag = (ushort)Tag.DateTime,
                     FieldType = (ushort)FieldType.ASCII,
                     ValCount = 20,
                     StringValue = df.ToCharArray(),
@@ -547,13 +547,13 @@ namespace elveTix
 
             }
 
-            TagEntry T = CurrentTags.SingleOrDefault(x => x.Tag == 0x828E);
+            TagEntry T = CurrentTags.SingleOrDefault(x => x.Tag == (ushort)Tag.CFAPattern);
             if (T != null)
             {
                 CurrentTags.Remove(T);
             }
 
-            TagEntry CFAPattern = new TagEntry { Tag = 0x828E, FieldType = (ushort)FieldType.BYTE, ValCount = 4, ByteArrayValue = val };
+            TagEntry CFAPattern = new TagEntry { Tag = (ushort)Tag.CFAPattern, FieldType = (ushort)FieldType.BYTE, ValCount = 4, ByteArrayValue = val };
             CurrentTags.Add(CFAPattern);
         }
 
@@ -569,7 +569,7 @@ namespace elveTix
                 return;
             }
 
-            TagEntry T = CurrentTags.SingleOrDefault(x => x.Tag == 0xC628);
+            TagEntry T = CurrentTags.SingleOrDefault(x => x.Tag == (ushort)Tag.AsShotNeutral);
             if (T != null)
             {
                 CurrentTags.Remove(T);
@@ -597,7 +597,7 @@ namespace elveTix
 
             TagEntry BalanceGains = new TagEntry
             {
-                Tag = 0xC628,
+                Tag = (ushort)Tag.AsShotNeutral,
                 FieldType = (ushort)FieldType.RATIONAL,
                 ValCount = 3,
                 LongArrayValue = ColorGains,

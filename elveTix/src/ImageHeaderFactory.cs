@@ -19,7 +19,7 @@ namespace elveTix
         /// <returns>ImgHeaderCom</returns>
         public ImgHeaderCom CreateInstance(ushort Width, ushort Height, ushort BitDepth, bool NoStrip = false)
         {
-            return (ImgHeaderCom)(new elveTix.ImageHeader(Width, Height, BitDepth, NoStrip));
+            return new elveTix.ImageHeader(Width, Height, BitDepth, NoStrip);
         }
     }
 }

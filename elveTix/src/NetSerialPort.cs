@@ -151,7 +151,7 @@ namespace elveTix
                 //
                 // The first three bytes are the start and the word.
                 //
-                Pages[j][0] = 0x64;
+                Pages[j][0] = STK500.STK_PROG_PAGE;
                 Pages[j][1] = 0x00;
                 // With four header bytes, the 0x80 (128) data bytes and one checksum byte, a page
                 // is 4 + 128 + 1 = 133 bytes, which matches BytesPerPage.
@@ -165,7 +165,7 @@ namespace elveTix
                 //
                 // Every page finishes with a checksum which is initialized to 0x20
                 //
-                Pages[j][BytesPerPage - 1] = 0x20;
+                Pages[j][BytesPerPage - 1] = STK500.CRC_EOP;
             }
         }
     }

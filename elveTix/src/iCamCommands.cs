@@ -51,8 +51,7 @@ namespace elveTix
                             {
                                 upper = b3.ToString("X2");
                             }
-                            string part3 = upper;
-                            sn = b1.ToString() + b2.ToString("X1") + part3 + lower;
+                            sn = b1.ToString() + b2.ToString("X1") + upper + lower;
                         }
                         else
                             ErrorMsg(0);
@@ -76,8 +75,7 @@ namespace elveTix
                             {
                                 upper = b3.ToString("X2");
                             }
-                            string part3 = upper;
-                            sn = b1.ToString() + b2.ToString("X1") + part3 + lower;
+                            sn = b1.ToString() + b2.ToString("X1") + upper + lower;
                         }
                         else
                             ErrorMsg(0);

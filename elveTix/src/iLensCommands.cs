@@ -46,7 +46,7 @@ namespace elveTix
 
         private readonly object SYNC_LOCK = new object();
         
-        internal bool QUITEMODE;
+        internal bool QUIETMODE;
         internal int LENS_ID;
 
         //focus variables
@@ -232,7 +232,7 @@ namespace elveTix
 
                 // Set to quiet mode
                 LCPortWrite("qm 1" + newline, false);
-                QUITEMODE = true;
+                QUIETMODE = true;
                 LCClearBuffer();
                 if (LCPortWrite("ge 2" + newline, false) == "?") { GE_RETURN = "0"; } // no reply: neither RF nor new EF
                 while (GE_RETURN == "WAIT") //Prevents return before "ge 2" call completes
@@ -634,7 +634,7 @@ namespace elveTix
             switch (COMMAND_SENT)
             {
                 case "qm":
-                    QUITEMODE = (returnString.EndsWith("1") || (returnString == "")) ? true : false;
+                    QUIETMODE = (returnString.EndsWith("1") || (returnString == "")) ? true : false;
                     break;
                 case "lf":
                     // Parse the returnString for Focus Parameters
@@ -793,7 +793,7 @@ namespace elveTix
 
             // Send the sync command and verify 2 byte return
             //***********************************************************************
-            LowLevelSerialPort.Write(new byte[] { 0x30, 0x20 });
+            LowLevelSerialPort.Write(new byte[] { STK500.STK_GET_SYNC, STK500.CRC_EOP });
             if (!GetSTKreturn(2, ref bytes, "Test Sync"))
             {
                 return false;
@@ -801,14 +801,14 @@ namespace elveTix
 
             // Read the bootloader version to determine if belbetec bootloader is being used
             //******************************************************************************
-            LowLevelSerialPort.Write(new byte[] { 0x41, 0x81, 0x20 });
+            LowLevelSerialPort.Write(new byte[] { STK500.STK_GET_PARAMETER, STK500.STK_SW_MAJOR, STK500.CRC_EOP });
             if (!GetSTKreturn(3, ref bytes, "Read BL Version Major"))
             {
                 return false;
             }
 
             ILL_BL_VERSION_MAJOR = bytes[1];
-            LowLevelSerialPort.Write(new byte[] { 0x41, 0x82, 0x20 });
+            LowLevelSerialPort.Write(new byte[] { STK500.STK_GET_PARAMETER, STK500.STK_SW_MINOR, STK500.CRC_EOP });
             if (!GetSTKreturn(3, ref bytes, "Read BL Version Minor"))
             {
                 return false;
@@ -818,7 +818,7 @@ namespace elveTix
 
             // Check if the belbetec bootloader is being used
             //*************************************************************
-            if (ILL_BL_VERSION_MAJOR == (byte)0x69 && ILL_BL_VERSION_MINOR == (byte)0x6C)
+            if (ILL_BL_VERSION_MAJOR == 0x69 && ILL_BL_VERSION_MINOR == 0x6C)
             {
                 ILL_Bootloader_Detected = true;
             }
@@ -835,7 +835,7 @@ namespace elveTix
                 if (ILL_Bootloader_Detected)
                 {
                     // Enable the Mangle if the BELBETEC bootloader is detected
-                    LowLevelSerialPort.Write(new byte[] { 0x49, (byte)pages.Mangle, 0x20 });
+                    LowLevelSerialPort.Write(new byte[] { STK500.ill_SET_MANGLE, pages.Mangle, STK500.CRC_EOP });
                     if (!GetSTKreturn(2, ref bytes, "Set belbetec Code"))
                     {
                         return false;
@@ -853,7 +853,7 @@ namespace elveTix
             bar.Show();
             for (int j = 0; j < pages.PagesUsed; j++)
             {
-                LowLevelSerialPort.Write(new byte[] { 0x55, (byte)(loadAddress & 0x00FF), (byte)((loadAddress & 0xFF00) >> 8), 0x20 });
+                LowLevelSerialPort.Write(new byte[] { STK500.STK_LOAD_ADDRESS, (byte)(loadAddress & 0x00FF), (byte)((loadAddress & 0xFF00) >> 8), STK500.CRC_EOP });
                 if (!GetSTKreturn(2, ref bytes, "Load Address"))
                 {
                     bar.Dispose();
@@ -872,7 +872,7 @@ namespace elveTix
             bar.Dispose();
             // Send the tell the processor to exit program mode.
             //*************************************************************
-            LowLevelSerialPort.Write(new byte[] { 0x51, 0x20 });
+            LowLevelSerialPort.Write(new byte[] { STK500.STK_LEAVE_PROGMODE, STK500.CRC_EOP });
             if (!GetSTKreturn(2, ref bytes, "Leave Program Mode"))
             {
                 return false;
@@ -905,7 +905,7 @@ namespace elveTix
                 awaiting -= incoming;
                 System.Threading.Thread.Sleep(5);
             }
-            if (bytes[0] != (byte)0x14 || bytes[expectedBytes - 1] != (byte)0x10)
+            if (bytes[0] != STK500.STK_INSYNC || bytes[expectedBytes - 1] != STK500.STK_OK)
             {
                 MessageBox.Show("No bootloader response in " + step + ".", "STK500 Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
@@ -1035,7 +1035,6 @@ namespace elveTix
                     firmware.Pages[j][k] = (byte)(~(firmware.Pages[j][k] + firmware.Mangle) & 0xFF);
                 }
             }
-            SerialPort sp = new System.IO.Ports.SerialPort();
         }
     }
 }
