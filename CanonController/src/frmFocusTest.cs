@@ -137,8 +137,8 @@ namespace CanonController
 
             //Forward Motion loop
             int CurrentStep = StartNum;
-            long shiftResult;
-            int highPart;
+            long sharpness;
+            int highWord;
             // Sized nSteps+1 because the loop runs from 0 to nSteps inclusive.
             long[] X = new long[Convert.ToInt32(nSteps) + 1];
             long[] Y = new long[Convert.ToInt32(nSteps) + 1];
@@ -157,22 +157,22 @@ namespace CanonController
                 System.Threading.Thread.Sleep(1500);
 
                 //Read the sharpness value.
-                int.TryParse(myCam.UniversalSend("r", "00", "B2", "0000", 2000), System.Globalization.NumberStyles.HexNumber, null, out int lowWord);
+                int.TryParse(myCam.UniversalSend("r", "00", "B2", "0000", myCam.timeoutDefault), System.Globalization.NumberStyles.HexNumber, null, out int lowWord);
                 // Registers 0000 and 0001 hold the low and high 16 bits. A reply that is not
                 // hexadecimal, such as the "?" of a time-out, reads as 0.
-                int.TryParse(myCam.UniversalSend("r", "00", "B2", "0001", 2000), System.Globalization.NumberStyles.HexNumber, null, out highPart);
+                int.TryParse(myCam.UniversalSend("r", "00", "B2", "0001", myCam.timeoutDefault), System.Globalization.NumberStyles.HexNumber, null, out highWord);
                 // For example, a low word of 0x0010 and a high word of 0x0002 give 16 + 131072 =
                 // 131088.
-                shiftResult = lowWord + ((long)highPart << 16);
+                sharpness = lowWord + ((long)highWord << 16);
 
                 //output the results
                 tbStepNum.Text = stepCount.ToString();
                 tbStepValue.Text = CurrentStep.ToString();
-                tbSharpness.Text = shiftResult.ToString();
+                tbSharpness.Text = sharpness.ToString();
                 // Lets the new readings show before the next sleep blocks the UI thread.
                 System.Windows.Forms.Application.DoEvents();
                 X[stepCount] = CurrentStep;
-                Y[stepCount] = shiftResult;
+                Y[stepCount] = sharpness;
 
                 //take the next step next time.
                 CurrentStep += StepNum;
@@ -246,17 +246,17 @@ namespace CanonController
                     System.Threading.Thread.Sleep(1500);
 
                     //Read the sharpness value.
-                    int.TryParse(myCam.UniversalSend("r", "00", "B2", "0000", 2000), System.Globalization.NumberStyles.HexNumber, null, out int lowWord);
-                    int.TryParse(myCam.UniversalSend("r", "00", "B2", "0001", 2000), System.Globalization.NumberStyles.HexNumber, null, out highPart);
-                    shiftResult = lowWord + ((long)highPart << 16);
+                    int.TryParse(myCam.UniversalSend("r", "00", "B2", "0000", myCam.timeoutDefault), System.Globalization.NumberStyles.HexNumber, null, out int lowWord);
+                    int.TryParse(myCam.UniversalSend("r", "00", "B2", "0001", myCam.timeoutDefault), System.Globalization.NumberStyles.HexNumber, null, out highWord);
+                    sharpness = lowWord + ((long)highWord << 16);
 
                     //output the results
                     tbStepNum.Text = stepCount.ToString();
                     tbStepValue.Text = CurrentStep.ToString();
-                    tbSharpness.Text = shiftResult.ToString();
+                    tbSharpness.Text = sharpness.ToString();
                     System.Windows.Forms.Application.DoEvents();
                     X2[stepCount] = CurrentStep;
-                    Y2[stepCount] = shiftResult;
+                    Y2[stepCount] = sharpness;
 
                     //take the next step next time.
                     CurrentStep -= StepNum;
@@ -315,17 +315,17 @@ namespace CanonController
                     System.Threading.Thread.Sleep(1500);
 
                     //Read the sharpness value.
-                    int.TryParse(myCam.UniversalSend("r", "00", "B2", "0000", 2000), System.Globalization.NumberStyles.HexNumber, null, out int lowWord);
-                    int.TryParse(myCam.UniversalSend("r", "00", "B2", "0001", 2000), System.Globalization.NumberStyles.HexNumber, null, out highPart);
-                    shiftResult = lowWord + ((long)highPart << 16);
+                    int.TryParse(myCam.UniversalSend("r", "00", "B2", "0000", myCam.timeoutDefault), System.Globalization.NumberStyles.HexNumber, null, out int lowWord);
+                    int.TryParse(myCam.UniversalSend("r", "00", "B2", "0001", myCam.timeoutDefault), System.Globalization.NumberStyles.HexNumber, null, out highWord);
+                    sharpness = lowWord + ((long)highWord << 16);
 
                     //output the results
                     tbStepNum.Text = stepCount.ToString();
                     tbStepValue.Text = CurrentStep.ToString();
-                    tbSharpness.Text = shiftResult.ToString();
+                    tbSharpness.Text = sharpness.ToString();
                     System.Windows.Forms.Application.DoEvents();
                     X[stepCount] = CurrentStep;
-                    Y[stepCount] = shiftResult;
+                    Y[stepCount] = sharpness;
 
                     //take the next step next time.
                     CurrentStep += StepNum;

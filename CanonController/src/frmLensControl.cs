@@ -138,13 +138,13 @@ namespace CanonController
                 }
                 else
                 {
-                    DialogResult HELLO = MessageBox.Show("Initialize Port Failed", " Retry?", MessageBoxButtons.YesNo);
-                    if (HELLO == DialogResult.No)
+                    DialogResult dialogResult = MessageBox.Show("Initialize Port Failed", " Retry?", MessageBoxButtons.YesNo);
+                    if (dialogResult == DialogResult.No)
                     {
                         Application.Exit();
                         break;
                     }
-                    else if (HELLO != DialogResult.Yes)
+                    else if (dialogResult != DialogResult.Yes)
                     {
                         break;
                     }
@@ -219,30 +219,30 @@ namespace CanonController
         {
             if (CheckLensManualFocus())
                 return;
-            Int32 OpenF_Stop = 0;
-            Int32 CloseF_Stop = 0;
-            Int32 CurrentF_Stop = 0;
+            Int32 FocusFar = 0;
+            Int32 FocusNear = 0;
+            Int32 FocusCurrent = 0;
             Cursor.Current = Cursors.WaitCursor;
 
-            OpenF_Stop = myLens.GetFocusFar();
-            CloseF_Stop = myLens.GetFocusNear();
-            CurrentF_Stop = myLens.GetFocusCurrent();
+            FocusFar = myLens.GetFocusFar();
+            FocusNear = myLens.GetFocusNear();
+            FocusCurrent = myLens.GetFocusCurrent();
 
-            lblFocusFar.Text = OpenF_Stop.ToString();
+            lblFocusFar.Text = FocusFar.ToString();
             // If the lens reports a current position beyond the far or near limit, that limit is
             // moved to it, because TrackBar.Value must lie within Minimum..Maximum. Example: far
             // 1000, near 0, current 1050 gives a range of 0..1050 and a tick every (1050-0)/20 = 52.
-            if (CurrentF_Stop > OpenF_Stop) OpenF_Stop = CurrentF_Stop;
-            if (CurrentF_Stop < CloseF_Stop) CloseF_Stop = CurrentF_Stop;
-            lblFocusFar.Text = OpenF_Stop.ToString();
-            lblFocusNear.Text = CloseF_Stop.ToString();
+            if (FocusCurrent > FocusFar) FocusFar = FocusCurrent;
+            if (FocusCurrent < FocusNear) FocusNear = FocusCurrent;
+            lblFocusFar.Text = FocusFar.ToString();
+            lblFocusNear.Text = FocusNear.ToString();
 
-            trackFocus.Minimum = CloseF_Stop;
-            trackFocus.Maximum = OpenF_Stop;
-            trackFocus.Value = CurrentF_Stop;
-            FocusLastUpdateValue = CurrentF_Stop;
+            trackFocus.Minimum = FocusNear;
+            trackFocus.Maximum = FocusFar;
+            trackFocus.Value = FocusCurrent;
+            FocusLastUpdateValue = FocusCurrent;
             lblFocusValue.Text = trackFocus.Value.ToString();
-            trackFocus.TickFrequency = (OpenF_Stop - CloseF_Stop) / 20;
+            trackFocus.TickFrequency = (FocusFar - FocusNear) / 20;
             gbFocus.Enabled = true;
             FocusRateLimiter.Start();
             Cursor.Current = Cursors.Default;
@@ -704,22 +704,22 @@ namespace CanonController
         {
             if (btnLogCOM.Text == "Enable Log")
             {
-                string SaveDir = "";
+                string LogPath = "";
                 SaveFileDialog FILE = new SaveFileDialog();
                 FILE.Filter = "Text File|*.txt";
                 FILE.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                 FILE.OverwritePrompt = false;
                 if (FILE.ShowDialog() == DialogResult.OK)
                 {
-                    SaveDir = FILE.FileName;
-                    if (System.IO.File.Exists(SaveDir))
+                    LogPath = FILE.FileName;
+                    if (System.IO.File.Exists(LogPath))
                     {
                         DialogResult YESNO = MessageBox.Show("File exists. Delete?\n Yes to Delete No to Append.",
                                                              "File Exists", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                         if (YESNO == DialogResult.Yes)
-                            System.IO.File.Delete(SaveDir);
+                            System.IO.File.Delete(LogPath);
                     }
-                    myLens.SerialLogPath(SaveDir);
+                    myLens.SerialLogPath(LogPath);
                     btnLogCOM.Text = "Disable Log";
                 }
             }
@@ -737,8 +737,8 @@ namespace CanonController
             {
                 // The test window starts from the focus and iris values read from the lens at the
                 // moment of opening.
-                frmFocusTest fCT = new frmFocusTest(myLens, myLens.GetFocusCurrent(), myLens.GetIrisCurrent()){Left = this.Left, Top = (this.Bottom - this.Top) / 2 };
-                fCT.ShowDialog();
+                frmFocusTest fFT = new frmFocusTest(myLens, myLens.GetFocusCurrent(), myLens.GetIrisCurrent()){Left = this.Left, Top = (this.Bottom - this.Top) / 2 };
+                fFT.ShowDialog();
             }
             else
             {
